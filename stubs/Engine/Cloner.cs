@@ -3,7 +3,7 @@
 // components only what the engine serializes is copied - public fields - while private fields
 // start at their defaults; the stand-in's own components keep all their state. References into
 // the copied tree point at the copies, others stay; lists, arrays and [Serializable] values are
-// copied, not shared; an event starts with no listeners.
+// copied, not shared; an event keeps only its editor-wired calls, not the listeners added in code.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,8 +107,12 @@ namespace UnityEngine
             Type t = value.GetType();
             if (t.IsValueType || value is string)
                 return value;
-            if (value is UnityEventBase)
-                return Activator.CreateInstance(t, true);
+            if (value is UnityEventBase ev)
+            {
+                UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(t, true);
+                ev.CopyPersistentCalls(copy, target => (Object)CopyValue(target, map));
+                return copy;
+            }
             if (value is Delegate)
                 return null;
             if (value is Array array)

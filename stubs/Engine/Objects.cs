@@ -153,6 +153,17 @@ namespace UnityEngine
             return default(T);
         }
 
+        // By type name, as the engine's GetComponent(string) finds it.
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in components)
+            {
+                if (!c.destroyed && c.GetType().Name == type)
+                    return c;
+            }
+            return null;
+        }
+
         public T AddComponent<T>() where T : Component
         {
             T c = (T)Activator.CreateInstance(typeof(T), true);

@@ -2,6 +2,8 @@
 // UnityEngine.EventSystems): the components the game's windows use, with the engine's clamps.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 using UnityEngine.Events;
 
 namespace UnityEngine.Events
@@ -10,8 +12,53 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
+    // A call wired in the editor: a target component, one of its methods and an optional fixed
+    // argument. The scene or prefab keeps it, so Instantiate copies it with the target remapped.
+    sealed class PersistentCall
+    {
+        internal Object target;
+        internal string methodName;
+        internal object argument;
+    }
+
     public abstract class UnityEventBase
     {
+        internal readonly List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
+        /// <summary>Host-facing: wires the event as the editor does (see EngineHost.cs).</summary>
+        public void AddPersistentListener(Object target, string methodName, object argument = null)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
+        }
+
+        internal void CopyPersistentCalls(UnityEventBase to, Func<Object, Object> remap)
+        {
+            foreach (PersistentCall call in persistentCalls)
+                to.persistentCalls.Add(new PersistentCall { target = remap(call.target), methodName = call.methodName, argument = call.argument });
+        }
+
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+            {
+                if (call.target == null)
+                    continue;
+                MethodInfo m = call.target.GetType().GetMethod(call.methodName,
+                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                ParameterInfo[] ps = m.GetParameters();
+                object[] args = ps.Length == 0 ? new object[0] : new[] { Convert.ChangeType(call.argument, ps[0].ParameterType) };
+                try
+                {
+                    object result = m.Invoke(call.target, args);
+                    if (result is System.Collections.IEnumerator routine && call.target is MonoBehaviour owner)
+                        owner.StartCoroutine(routine);
+                }
+                catch (TargetInvocationException e)
+                {
+                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                }
+            }
+        }
     }
 
     [Serializable]
@@ -26,6 +73,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (UnityAction call in listeners.ToArray())
                 call();
         }
@@ -43,6 +91,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent();
             foreach (UnityAction<T0> call in listeners.ToArray())
                 call(arg0);
         }
