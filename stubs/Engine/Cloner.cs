@@ -88,7 +88,7 @@ namespace UnityEngine
                         continue;
                     if (!all && !f.IsPublic && !f.IsDefined(typeof(SerializeField)))
                         continue;
-                    if (f.IsNotSerialized)
+                    if (f.IsDefined(typeof(NonSerializedAttribute)))
                         continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
@@ -129,7 +129,7 @@ namespace UnityEngine
                     list.Add(CopyValue(item, map));
                 return list;
             }
-            if (t.IsSerializable)
+            if (t.IsDefined(typeof(SerializableAttribute), false))
             {
                 object copy = Activator.CreateInstance(t, true);
                 CopyFields(value, copy, map);

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine's state is global: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A game started as the player starts it - the example's menu - with its saves in a fresh folder
+/// and its printed lines kept.
+/// </summary>
+public sealed class Play : IDisposable
+{
+    public readonly List<string> Output = new List<string>();
+    public readonly string Folder;
+
+    public Play(int seed = 1)
+    {
+        Folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Folder);
+        Environment.SetEnvironmentVariable("GAME_DATA", Folder);
+        Game.Boot(Output.Add);
+        UnityEngine.Random.InitState(seed);
+    }
+
+    /// <summary>Runs typed commands, as a player types them.</summary>
+    public Play Do(params string[] lines)
+    {
+        foreach (string line in lines)
+            Commands.Execute(line);
+        return this;
+    }
+
+    /// <summary>Menu: a new game with the given name, arriving in kordon.</summary>
+    public Play NewGame(string name = "")
+    {
+        Do("click btn_OpenNewGame", "click btn_NewGame");
+        if (name != "")
+            Do("set inputFieldName " + name);
+        return Do("click btn_StartGame", "wait 0.1");
+    }
+
+    /// <summary>A map scene loaded straight from the build list (what a transit or a saved level does).</summary>
+    public Play Load(string scene)
+    {
+        EngineHost.LoadNow(EngineHost.SceneIndex(scene));
+        EngineHost.Step(0.1f);
+        return this;
+    }
+
+    public static GameObject Find(string name)
+    {
+        return GameObject.Find(name);
+    }
+
+    public static T Get<T>(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        Assert.True(go != null, "no active object " + name);
+        return go.GetComponent<T>();
+    }
+
+    public static string Text(string name)
+    {
+        return Get<UnityEngine.UI.Text>(name).text;
+    }
+
+    public static ActorManager AM { get { return Get<ActorManager>("ACTOR_MANAGER"); } }
+    public static ItemsManager IM { get { return Get<ItemsManager>("ITEMS_MANAGER"); } }
+    public static SpawnManager SM { get { return Get<SpawnManager>("SPAWN_MANAGER"); } }
+    public static Quests QM { get { return Get<Quests>("QUEST_MANAGER"); } }
+
+    public bool Printed(string part)
+    {
+        return Output.Any(l => l.Contains(part));
+    }
+
+    public void NoErrors()
+    {
+        Assert.True(EngineHost.Errors.Count == 0, string.Join("\n", EngineHost.Errors));
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+        try
+        {
+            Directory.Delete(Folder, true);
+        }
+        catch (IOException)
+        {
+        }
+    }
+}
