@@ -26,6 +26,13 @@ public sealed class Play : IDisposable
         UnityEngine.Random.InitState(seed);
     }
 
+    /// <summary>Starts the game again at the menu, with the same saves (a new launch).</summary>
+    public Play Restart()
+    {
+        Game.Boot(Output.Add);
+        return this;
+    }
+
     /// <summary>Runs typed commands, as a player types them.</summary>
     public Play Do(params string[] lines)
     {
