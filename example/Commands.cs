@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The typed commands, one a line: each prints what it did or the error. An action (call, click,
-/// set, drag) is followed by one frame, as a tap is handled inside a frame.
+/// set, drag) takes one frame, as a tap is handled inside a frame.
 /// </summary>
 public static class Commands
 {
@@ -85,24 +85,33 @@ public static class Commands
         EngineHost.Print(line);
     }
 
-    // The action runs, then the frame in which it happened; an exception in the game's code is
-    // reported and the frame still runs, as the engine logs it and goes on.
+    // The action is handled inside one frame, as a tap is; an exception in the game's code is
+    // reported and the frame goes on, as the engine logs it and goes on.
     static void Act(Action action, string done)
     {
-        try
+        ArgumentException wrong = null;
+        EngineHost.Frame(EngineHost.FixedStep, () =>
         {
-            action();
-            Print(done);
-        }
-        catch (TargetInvocationException e)
-        {
-            EngineHost.ReportError(done, e.InnerException);
-        }
-        catch (Exception e) when (!(e is ArgumentException))
-        {
-            EngineHost.ReportError(done, e);
-        }
-        EngineHost.Frame(EngineHost.FixedStep);
+            try
+            {
+                action();
+                Print(done);
+            }
+            catch (ArgumentException e)
+            {
+                wrong = e;
+            }
+            catch (TargetInvocationException e)
+            {
+                EngineHost.ReportError(done, e.InnerException);
+            }
+            catch (Exception e)
+            {
+                EngineHost.ReportError(done, e);
+            }
+        });
+        if (wrong != null)
+            throw wrong;
     }
 
     static void Need(List<string> args, int count)

@@ -5,8 +5,10 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One builder for every map scene: the managers, the actor, the camera, both canvases and the map
-/// with that map's named points, its exits, its quest markers and a radiation zone. Positions are
-/// world units; the map canvas is scaled by 0.01, so local units are a hundred times larger.
+/// with that map's named points, its exits, its quest markers and a radiation zone. The friendly
+/// bases start held (a camp there); the hostile ones start free, for their spawners' squads to
+/// take. Positions are world units; the map canvas is scaled by 0.01, so local units are a
+/// hundred times larger.
 /// </summary>
 static class MapScene
 {
@@ -83,7 +85,7 @@ static class MapScene
             {
                 P("p.sidor", "Бункер Сидоровича", -2.45f, -3.45f, "", "Сидорович", true),
                 P("p.novice_village", "Деревня новичков", -2f, -2.8f, "Сталкеры", "Волк"),
-                P("p.south_post", "Южный блокпост", 1.5f, -5.5f, "Военные"),
+                P("p.south_post", "Южный блокпост", 1.5f, -5.5f),
                 P("p.bridge_post", "Мост", 0.5f, -1f),
                 P("p.atp", "АТП", -1.5f, 1.5f),
                 P("p.broken_hutor", "Разрушенный хутор", 2f, 2.5f),
@@ -112,7 +114,7 @@ static class MapScene
                 P("p.camp_zadvorki", "Лагерь на задворках", -2f, -2f),
                 P("p.ukritie_les", "Укрытие в лесу", 2f, -1f),
                 P("p.wolf_kut", "Волчий кут", -3f, 2f),
-                P("p.depo", "Депо", 3f, 3f, "Бандиты"),
+                P("p.depo", "Депо", 3f, 3f),
                 P("p.kladbishe", "Кладбище техники", 1.5f, 2f),
                 P("p.oblomki_krana", "Обломки крана", -1.5f, 3f),
                 P("p.u_tropi", "У тропы", -2.5f, -0.5f),
@@ -222,7 +224,7 @@ static class MapScene
                 P("p.nizina_artov", "Низина артефактов", -2f, 2f),
                 P("p.prohodnaya", "Проходная", 2f, -2f),
                 P("p.stoyanka_after", "Стоянка", -2f, -3f),
-                P("p.zavod", "Завод «Янтарь»", 3f, 2f, "Зомбированные"),
+                P("p.zavod", "Завод «Янтарь»", 3f, 2f),
                 Mutant("p.mutant1", 4f, -4f), Mutant("p.mutant2", -4f, 4f), Mutant("p.mutant3", 4f, 4.5f),
                 Anomaly(-1f, 1f),
             },
@@ -240,7 +242,7 @@ static class MapScene
         {
             points = new[]
             {
-                P("p.army_base", "База военных", 0f, 0f, "Военные"),
+                P("p.army_base", "База военных", 0f, 0f),
                 P("p.boloto", "Болото", -2f, -2f),
                 P("p.perekrestok", "Перекрёсток", 2f, -1f),
                 P("p.border", "Граница", 3f, 4f),
@@ -263,7 +265,7 @@ static class MapScene
         {
             points = new[]
             {
-                P("p.anteni", "Антенны", 0f, 0f, "Монолит"),
+                P("p.anteni", "Антенны", 0f, 0f),
                 P("p.dalniy_post", "Дальний пост", -2f, 2f),
                 P("p.south_post", "Южный пост", 0f, -3f),
                 P("p.west_post", "Западный пост", -3f, 0f),

@@ -504,7 +504,7 @@ public class ItemsManager : MonoBehaviour
 
     /// <summary>
     /// Returns artifact slot 1 to the bag and subtracts that prefab's buffs from the actor. idArt1
-    /// indexes listArtPref here, so it must be a 1-based id.
+    /// indexes listArtPref as a 1-based id; an empty slot (0) only clears the cell.
     /// </summary>
     public void StashToInvArt1()
     {
@@ -520,15 +520,15 @@ public class ItemsManager : MonoBehaviour
             {
                 ams.GetComponent<ActorManager>().invWeight -= ams.GetComponent<ActorManager>().stashArt1Weight;
             }
+
+            // buffs
+            ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffRad;
+            ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffStamina;
+            ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffHp;
+            ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffWeight;
         }
         
         ams.GetComponent<ActorManager>().stashArt1Weight = 0;
-
-        // buffs
-        ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffRad;
-        ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffStamina;
-        ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffHp;
-        ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt1 - 1].GetComponent<ItemArt>().buffWeight;
 
         cellArt1 = GameObject.Find("cell_art1");
         cellArt1.GetComponent<Image>().sprite = noneTexture;
@@ -558,15 +558,15 @@ public class ItemsManager : MonoBehaviour
             {
                 ams.GetComponent<ActorManager>().invWeight -= ams.GetComponent<ActorManager>().stashArt2Weight;
             }
+
+            // buffs
+            ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffRad;
+            ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffStamina;
+            ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffHp;
+            ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffWeight;
         }
         
         ams.GetComponent<ActorManager>().stashArt2Weight = 0;
-
-        // buffs
-        ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffRad;
-        ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffStamina;
-        ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffHp;
-        ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt2 - 1].GetComponent<ItemArt>().buffWeight;
 
         cellArt2 = GameObject.Find("cell_art2");
         cellArt2.GetComponent<Image>().sprite = noneTexture;
@@ -595,15 +595,15 @@ public class ItemsManager : MonoBehaviour
             {
                 ams.GetComponent<ActorManager>().invWeight -= ams.GetComponent<ActorManager>().stashArt3Weight;
             }
+
+            // buffs
+            ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffRad;
+            ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffStamina;
+            ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffHp;
+            ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffWeight;
         }
         
         ams.GetComponent<ActorManager>().stashArt3Weight = 0;
-
-        // buffs
-        ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffRad;
-        ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffStamina;
-        ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffHp;
-        ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt3 - 1].GetComponent<ItemArt>().buffWeight;
 
         cellArt3 = GameObject.Find("cell_art3");
         cellArt3.GetComponent<Image>().sprite = noneTexture;
@@ -632,15 +632,15 @@ public class ItemsManager : MonoBehaviour
             {
                 ams.GetComponent<ActorManager>().invWeight -= ams.GetComponent<ActorManager>().stashArt4Weight;
             }
+
+            // buffs
+            ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffRad;
+            ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffStamina;
+            ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffHp;
+            ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffWeight;
         }
         
         ams.GetComponent<ActorManager>().stashArt4Weight = 0;
-
-        // buffs
-        ams.GetComponent<ActorManager>().radBuff -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffRad;
-        ams.GetComponent<ActorManager>().staminaBuff -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffStamina;
-        ams.GetComponent<ActorManager>().hpBuff -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffHp;
-        ams.GetComponent<ActorManager>().invMaxWeight -= listArtPref[idArt4 - 1].GetComponent<ItemArt>().buffWeight;
 
         cellArt4 = GameObject.Find("cell_art4");
         cellArt4.GetComponent<Image>().sprite = noneTexture;

@@ -625,13 +625,30 @@ public partial class Quests : MonoBehaviour
         }
         if(nameChar == "Долг")
         {
-            // Faction 0 sets a default dialogue first, and the main quest stages below can replace
-            // it. With faction 1, the side quest block at the end replaces any main quest
-            // dialogue. With any other faction and no matching stage, idDialog keeps its last
-            // value. GameObject.Find throws if no ACTOR_MANAGER object is in the scene.
+            // Faction 0 sets a default dialogue first and faction 1 its side quest dialogue; the
+            // main quest stages below replace either. With any other faction and no matching
+            // stage, idDialog keeps its last value. GameObject.Find throws if no ACTOR_MANAGER
+            // object is in the scene.
             if(GameObject.Find("ACTOR_MANAGER").GetComponent<ActorManager>().actorFaction == 0)
             {
                 idDialog = "DialogKrilov";
+            }
+            if(GameObject.Find("ACTOR_MANAGER").GetComponent<ActorManager>().actorFaction == 1)
+            {
+                // The side quest values 0, nonzero and q_duty2 nonzero move the dialogue forward
+                // in steps; each later check overrides the earlier one.
+                if(q_duty1 == 0)
+                {
+                    idDialog = "DialogDuty1";
+                }
+                if(q_duty1 != 0)
+                {
+                    idDialog = "DialogDuty2";
+                }
+                if(q_duty2 != 0)
+                {
+                    idDialog = "DialogDuty3";
+                }
             }
             if(mainQuest == 29)
             {
@@ -660,25 +677,6 @@ public partial class Quests : MonoBehaviour
             if(mainQuest == 53)
             {
                 idDialog = "DialogMain50";
-            }
-            // Because this check comes last, a faction 1 player always sees a DialogDuty line
-            // here, even at a main quest stage.
-            if(GameObject.Find("ACTOR_MANAGER").GetComponent<ActorManager>().actorFaction == 1)
-            {
-                // The side quest values 0, nonzero and q_duty2 nonzero move the dialogue forward
-                // in steps; each later check overrides the earlier one.
-                if(q_duty1 == 0)
-                {
-                    idDialog = "DialogDuty1";
-                }
-                if(q_duty1 != 0)
-                {
-                    idDialog = "DialogDuty2";
-                }
-                if(q_duty2 != 0)
-                {
-                    idDialog = "DialogDuty3";
-                }
             }
         }
         if(nameChar == "Свобода")

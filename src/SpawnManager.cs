@@ -1959,7 +1959,7 @@ public class SpawnManager : MonoBehaviour
 		if (countEnemy <= 0) {
 			GameObject btn = Instantiate(btnFightExit);
 			btn.transform.SetParent(GameObject.Find("Canvas_ui").transform, false);
-			btn.GetComponent<Button>().onClick.AddListener(SM.GetComponent<SpawnManager>().EndFight);
+			btn.GetComponent<Button>().onClick.AddListener(EndFight);
 		}
     }
 

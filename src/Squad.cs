@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -235,9 +236,15 @@ public class Squad : MonoBehaviour
             }
         }
         // Beating faction 3 or 4 while it holds its home point marks that base as free on the
-        // actor.
-        if (id == 3 && controlPoint == GameObject.Find ("p.nii")) { AM.GetComponent<ActorManager> ().dutyBase = 1; } //если побежден отряд долга то его точка становится свободной и доступной для тех. манипуляций.
-        if (id == 4 && controlPoint == GameObject.Find ("p.fabrika")) { AM.GetComponent<ActorManager> ().freeBase = 1; } //если побежден отряд свободы то его точка становится свободной и доступной для тех. манипуляций.
+        // actor; beating the holder of one of the five bases opens that flag for the ЧАЭС exit.
+        // A roaming squad holds no point, so it takes no base.
+        if (id == 3 && controlPoint != null && controlPoint == GameObject.Find ("p.nii")) { AM.GetComponent<ActorManager> ().dutyBase = 1; } //если побежден отряд долга то его точка становится свободной и доступной для тех. манипуляций.
+        if (id == 4 && controlPoint != null && controlPoint == GameObject.Find ("p.fabrika")) { AM.GetComponent<ActorManager> ().freeBase = 1; } //если побежден отряд свободы то его точка становится свободной и доступной для тех. манипуляций.
+        if (SceneManager.GetActiveScene ().name == "military" && controlPoint != null && controlPoint == GameObject.Find ("p.army_base")) { PlayerPrefs.SetInt ("Army_base_a_as", 1); }
+        if (SceneManager.GetActiveScene ().name == "svalka" && controlPoint != null && controlPoint == GameObject.Find ("p.depo")) { PlayerPrefs.SetInt ("Depo_a_s", 1); }
+        if (SceneManager.GetActiveScene ().name == "bar" && controlPoint != null && controlPoint == GameObject.Find ("p.helicopter")) { PlayerPrefs.SetInt ("Helicopter_a_b", 1); }
+        if (SceneManager.GetActiveScene ().name == "yantar" && controlPoint != null && controlPoint == GameObject.Find ("p.zavod")) { PlayerPrefs.SetInt ("Zavod_a_y", 1); }
+        if (SceneManager.GetActiveScene ().name == "radar" && controlPoint != null && controlPoint == GameObject.Find ("p.anteni")) { PlayerPrefs.SetInt ("Anteni_a", 1); }
         Destroy (gameObject);
         // Experience is 100 to 149 per rank, since the upper bound of the integer Random.Range is
         // excluded. For example rank 3 gives 300 to 447.

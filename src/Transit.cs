@@ -138,10 +138,7 @@ public class Transit: MonoBehaviour {
             // hint shows regardless of quest progress.
             if (GameObject.Find("QUEST_MANAGER").GetComponent<Quests>().mainQuest <= 8)
             {
-                // This blocked-exit branch instantiates the hint window but does not call
-                // SetActive(true) on its inner logWindow, unlike the other branches. The message
-                // is shown only as far as the prefab's own active state allows.
-                Instantiate(GameObject.Find("SPAWN_MANAGER").GetComponent<SpawnManager>().logWindow);
+                Instantiate(GameObject.Find("SPAWN_MANAGER").GetComponent<SpawnManager>().logWindow).GetComponent<LogWindow>().logWindow.SetActive(true);
                 GameObject.Find("txt_log").transform.GetComponent<Text>().text = "Нужно узнать больше информации у Сидоровича.";
                 // Returning here skips Save, the overlay and the stored position, so a blocked
                 // exit changes no saved state.

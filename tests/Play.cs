@@ -50,6 +50,14 @@ public sealed class Play : IDisposable
         return Do("click btn_StartGame", "wait 0.1");
     }
 
+    /// <summary>Reads the open dialogue to its end and closes it.</summary>
+    public Play EndDialog()
+    {
+        while (Find("btn_continue") != null && Find("btn_exit") == null)
+            Do("click btn_continue");
+        return Do("click btn_exit");
+    }
+
     /// <summary>A map scene loaded straight from the build list (what a transit or a saved level does).</summary>
     public Play Load(string scene)
     {
