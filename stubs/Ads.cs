@@ -45,12 +45,13 @@ namespace GoogleMobileAds.Api
         public double Amount { get; set; }
     }
 
-    public class InterstitialAd
+    // What both kinds of ad share: loading at once, and showing a loaded ad only once.
+    public abstract class LoadedAd
     {
-        readonly string adUnitId;
+        protected readonly string adUnitId;
         bool loaded;
 
-        public InterstitialAd(string adUnitId)
+        protected LoadedAd(string adUnitId)
         {
             this.adUnitId = adUnitId;
         }
@@ -65,42 +66,39 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
-        public void Show()
+        protected bool TakeLoaded()
         {
-            if (!loaded)
-                return;
+            bool was = loaded;
             loaded = false;
-            UnityEngine.EngineHost.Print("ad: interstitial " + adUnitId + " shown");
+            return was;
         }
     }
 
-    public class RewardedAd
+    public class InterstitialAd : LoadedAd
     {
-        readonly string adUnitId;
-        bool loaded;
-
-        public event EventHandler<Reward> OnUserEarnedReward;
-
-        public RewardedAd(string adUnitId)
+        public InterstitialAd(string adUnitId) : base(adUnitId)
         {
-            this.adUnitId = adUnitId;
-        }
-
-        public void LoadAd(AdRequest request)
-        {
-            loaded = true;
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
         }
 
         public void Show()
         {
-            if (!loaded)
+            if (TakeLoaded())
+                UnityEngine.EngineHost.Print("ad: interstitial " + adUnitId + " shown");
+        }
+    }
+
+    public class RewardedAd : LoadedAd
+    {
+        public event EventHandler<Reward> OnUserEarnedReward;
+
+        public RewardedAd(string adUnitId) : base(adUnitId)
+        {
+        }
+
+        public void Show()
+        {
+            if (!TakeLoaded())
                 return;
-            loaded = false;
             UnityEngine.EngineHost.Print("ad: rewarded " + adUnitId + " watched");
             Reward reward = new Reward { Type = Common.AdUnitSettings.RewardType, Amount = Common.AdUnitSettings.RewardAmount };
             if (OnUserEarnedReward != null)
