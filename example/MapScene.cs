@@ -413,6 +413,11 @@ static class MapScene
         GameObject cam = Build.Obj("Main Camera");
         cam.transform.position = new Vector3(0, 0, -10);
         CameraScroller scroller = cam.AddComponent<CameraScroller>();
+        // The inspector's box, kept where CamBorder lists no case (stancia, a map half as high).
+        scroller.MinX = -2.3f;
+        scroller.MaxX = 2.3f;
+        scroller.MinY = -0.7f;
+        scroller.MaxY = 0.7f;
         scroller.CamBorder();
         cam.AddComponent<AdsCoZ>();
         Build.Trigger(map, EventTriggerType.Drag, scroller, "Drag");
