@@ -27,7 +27,7 @@ public class SoundTests
             play.Do("click btn_inv_close");
             Assert.InRange(Last(play, "aPlayerCharacters", "listVoiceCharacters"), 38, 40);
 
-            // A fight with one stalker of id 1: its music and voice, a shot with the last round,
+            // A fight with one soldier (human id 1): its music and voice, a shot with the last round,
             // the empty click, a reload, and the closing music.
             SpawnManager sm = Play.SM;
             sm.idHuman = 1;
