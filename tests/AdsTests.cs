@@ -4,7 +4,8 @@ using Xunit;
 public class AdsTests
 {
     [Fact]
-    public void EachRewardedViewPaysOnceAndDeathShowsTheInterstitial()
+    // The interstitial shown on death is checked with death itself (VitalsTests).
+    public void EachRewardedViewPaysOnce()
     {
         using (Play play = new Play().NewGame().EndDialog())
         {
@@ -16,11 +17,6 @@ public class AdsTests
             play.Do("click btn_RewardVideo");
             Assert.Equal(money + 1000, Play.AM.money);
             Assert.Equal(2, play.Output.Count(l => l.StartsWith("ad: rewarded")));
-
-            Assert.False(play.Printed("ad: interstitial"));
-            Play.AM.hp = -1;
-            play.Do("wait 0.1");
-            Assert.True(play.Printed("ad: interstitial"));
             play.NoErrors();
         }
     }

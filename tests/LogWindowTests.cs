@@ -1,10 +1,10 @@
-using UnityEngine;
 using Xunit;
 
 public class LogWindowTests
 {
     [Fact]
-    public void ClosingALogShutsItAndAfterDeathReturnsToTheMenu()
+    // After death the same button returns to the menu (VitalsTests).
+    public void ClosingALogShutsItAndStaysOnTheMap()
     {
         using (Play play = new Play().NewGame().EndDialog())
         {
@@ -13,12 +13,6 @@ public class LogWindowTests
             play.Do("click btn_CloseWindow", "wait 0.1");
             Assert.Null(Play.Find("log_window(Clone)"));
             Assert.Equal("kordon", EngineHost.ActiveSceneName);
-
-            Play.AM.hp = -1;
-            play.Do("wait 0.1");
-            Assert.Equal("Игра окончена.", Play.Text("txt_log"));
-            play.Do("click btn_CloseWindow", "wait 0.1");
-            Assert.Equal("menu", EngineHost.ActiveSceneName);
             play.NoErrors();
         }
     }
