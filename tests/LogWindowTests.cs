@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class LogWindowTests
