@@ -16,7 +16,7 @@ static class MapScene
 
     class Point
     {
-        public string name, title, who = "", character = "";
+        public string name, title, who = "", character = "", desc = "Место в Зоне, отмеченное в ПДА.";
         public float x, y;
         public bool trade, art;
     }
@@ -47,7 +47,10 @@ static class MapScene
 
     static Point P(string name, string title, float x, float y, string who = "", string character = "", bool trade = false, bool art = false)
     {
-        return new Point { name = name, title = title, x = x, y = y, who = who, character = character, trade = trade, art = art };
+        Point p = new Point { name = name, title = title, x = x, y = y, who = who, character = character, trade = trade, art = art };
+        if (trade)
+            p.desc = "Здесь можно поторговать.";
+        return p;
     }
 
     static Exit E(string name, string method, float x, float y)
@@ -69,12 +72,16 @@ static class MapScene
 
     static Point Mutant(string name, float x, float y)
     {
-        return P(name, "Логово мутантов", x, y);
+        Point p = P(name, "Логово мутантов", x, y);
+        p.desc = "Здесь водятся мутанты, лучше обходить стороной.";
+        return p;
     }
 
     static Point Anomaly(float x, float y)
     {
-        return P("p.anomaly", "Аномальное поле", x, y, art: true);
+        Point p = P("p.anomaly", "Аномальное поле", x, y, art: true);
+        p.desc = "С детектором здесь можно искать артефакты.";
+        return p;
     }
 
     static readonly Dictionary<string, Map> maps = new Dictionary<string, Map>
@@ -387,7 +394,7 @@ static class MapScene
             GameObject go = Place(Build.Obj(point.name, map.transform, true, "point"), point.x, point.y);
             PointData data = go.AddComponent<PointData>();
             data.namePoint = point.title;
-            data.descPoint = "";
+            data.descPoint = point.desc;
             data.whoControl = point.who;
             data.nameChar = point.character;
             data.trade = point.trade;
