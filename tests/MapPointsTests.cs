@@ -15,6 +15,13 @@ public class MapPointsTests
     {
         using (Play play = new Play().NewGame().EndDialog())
         {
+            // The actor starts 0.16 from the bunker: near enough to talk and trade; it has no camp.
+            play.Do("click p.sidor");
+            Assert.Equal("Сидорович", Play.Text("txt_char"));
+            Assert.NotNull(Play.Find("btn_trade"));
+            Assert.Null(Play.Find("btn_camp"));
+            play.Do("click btn_ExitBg", "wait 0.05");
+
             // Far away: the texts only.
             play.Do("click p.novice_village");
             Assert.Equal("Деревня новичков", Play.Text("txt_loc_name"));
