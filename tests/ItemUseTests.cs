@@ -38,8 +38,10 @@ public class ItemUseTests
             Assert.NotNull(Play.Find("wpn1(Clone)"));
 
             // A medkit is eaten; the detector and the artefact take their slots.
+            float weight = am.invWeight;
             play.Do("set equip15(Clone) 1", "call equip15(Clone) ItemEquip.DropDownOutf");
             Assert.Equal(90, am.hp);
+            Assert.Equal(weight - 0.005f, am.invWeight, 4);
             Assert.Equal(1, im.listEquipCount[14]);
             Assert.Equal("1", Play.Get<ItemEquip>("equip15(Clone)").countTxt.text);
             play.Do("set equip1(Clone) 1", "call equip1(Clone) ItemEquip.DropDownOutf");
