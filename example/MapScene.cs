@@ -41,6 +41,7 @@ static class MapScene
         public Point[] points;
         public Exit[] exits;
         public Marker[] markers = new Marker[0];
+        public string[] patrol = new string[0];
         public string trader;
         public float zoneX, zoneY;
     }
@@ -103,6 +104,7 @@ static class MapScene
                 R("korMerc", -3f, -1.5f, "Прогнать наёмников от деревни", "Волк", 7, 1500, 5, 1, 3),
                 R("korMutant", 3f, 0f, "Разобраться с кабанами у дороги", "Волк", 8, 1000, 102, 1, 4),
             },
+            patrol = new[] { "p.novice_village", "p.bridge_post" },
             zoneX = -0.5f, zoneY = 3f,
         },
         ["svalka"] = new Map
@@ -397,6 +399,9 @@ static class MapScene
             named[point.name] = go;
         }
 
+        if (m.patrol.Length > 0)
+            Patrol(m.patrol, map.transform, named);
+
         GameObject actor = Build.Obj("actor", map.transform);
         ActorMove move = actor.AddComponent<ActorMove>();
         move.speed = 0.11f;
@@ -476,6 +481,27 @@ static class MapScene
             Build.Wire(squad, s, "ShowSquadInfo");
         }
         return go;
+    }
+
+    // A stalker squad placed on the map that walks its route round and round (SquadWP); not tagged
+    // squad, as it is no spawner's and no save's.
+    static void Patrol(string[] route, Transform map, Dictionary<string, GameObject> named)
+    {
+        GameObject go = Build.Obj("squadWP", map);
+        go.transform.position = named[route[0]].transform.position;
+        SquadWP s = go.AddComponent<SquadWP>();
+        s.id = 11;
+        s.rank = 1;
+        s.count = 4;
+        s.speed = 0.1f;
+        s.cycle = true;
+        s.waypoints = new GameObject[route.Length];
+        for (int i = 0; i < route.Length; i++)
+            s.waypoints[i] = named[route[i]];
+        s.listFlag = Build.Sprites("listFlag", 12);
+        go.AddComponent<Image>();
+        Build.Circle(go, 10);
+        Build.Wire(go, s, "ShowSquadInfo");
     }
 
     // The stats a new game starts with: no suit but a jacket, a pistol with ammo, two medkits,

@@ -134,7 +134,9 @@ public class Squad : MonoBehaviour
             {
                 Destroy (this.gameObject);
             }
-            if ((tag != "quest") && (obj.tag != "quest") && (obj.GetComponent<Squad>().nameSquad != nameSquad))
+            // A squad beaten earlier in this same contact is disabled and takes no part: the
+            // engine still calls its handler, and it would otherwise beat the winner back.
+            if ((tag != "quest") && (obj.tag != "quest") && (obj.GetComponent<Squad>().nameSquad != nameSquad) && enabled)
             {
                 // Only ids 1 to 9 fire bullets at other squads. Higher human ids and mutants fight
                 // without the visual.
@@ -151,8 +153,10 @@ public class Squad : MonoBehaviour
                     if (obj.GetComponent<Squad>().count <= count)
                     {
                         count -= obj.GetComponent<Squad>().count;
-                        // The Squad component is removed at once so the loser can't also run this
-                        // handler. Its object lingers for 1.7 s while the bullets play.
+                        // The loser's Squad is disabled at once, so it neither fights back nor
+                        // walks on to take a point, and its collider is removed. Its object
+                        // lingers for 1.7 s while the bullets play.
+                        obj.GetComponent<Squad>().enabled = false;
                         Destroy (obj);
                         Destroy (obj.gameObject, 1.7f);
                     }
@@ -166,6 +170,7 @@ public class Squad : MonoBehaviour
                     // during the 1.7 s before it is destroyed.
                     Destroy (obj.GetComponent<CircleCollider2D>());
                     count -= obj.GetComponent<Squad>().count / rank;
+                    obj.GetComponent<Squad>().enabled = false;
                     Destroy (obj);
                     Destroy (obj.gameObject, 1.7f);
                     if (count <= 0)

@@ -41,6 +41,18 @@ public sealed class Play : IDisposable
         return this;
     }
 
+    /// <summary>Lets game time pass a frame at a time until done holds; false if it did not within the time.</summary>
+    public bool Until(Func<bool> done, float seconds)
+    {
+        for (float t = 0; t < seconds; t += EngineHost.FixedStep)
+        {
+            if (done())
+                return true;
+            EngineHost.Frame(EngineHost.FixedStep);
+        }
+        return done();
+    }
+
     /// <summary>Menu: a new game with the given name, arriving in kordon.</summary>
     public Play NewGame(string name = "")
     {
