@@ -349,7 +349,7 @@ class Prefabs
         c.Y_max = 220;
         GameObject bullet = Build.Obj("bullet");
         bullet.AddComponent<Image>();
-        bullet.AddComponent<Bullet>().speed = 4f;
+        bullet.AddComponent<Bullet>().speed = 8f;
         Build.Circle(bullet, 5);
         c.bullet = Build.Prefab(bullet);
         return Build.Prefab(root);

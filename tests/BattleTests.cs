@@ -1,0 +1,70 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 22: a hostile squad that touches the actor starts a battle.</summary>
+public class BattleTests
+{
+    // A map's quest marker switched on by the saved quest state, with the actor on its squad.
+    static GameObject TouchMarkerSquad(Play play, string key, int value, string marker)
+    {
+        PlayerPrefs.SetInt(key, value);
+        play.Load("kordon");
+        GameObject squad = Play.Find(marker).transform.Find("squad").gameObject;
+        Play.Find("actor").transform.position = squad.transform.position;
+        return squad;
+    }
+
+    [Fact]
+    public void AHostileSquadTouchingTheActorOpensTheFightAfterItsVoice()
+    {
+        using (Play play = new Play().NewGame())
+        {
+            // Sidorovich's first job: the bandits at the elevator, a marker with no dialogue.
+            GameObject bandits = TouchMarkerSquad(play, "quest_main", 1, "elevatorSidor");
+            int heard = play.Output.Count;
+            play.Do("wait 1.4");
+            Assert.False(Play.SM.canFight);
+            Assert.Contains(play.Output.Skip(heard), l => l.StartsWith("sound: sPlayerNPC plays listSoundHuman["));
+            Assert.True(bandits != null);
+            Assert.Null(Play.Find("fight_field(Clone)"));
+
+            play.Do("wait 0.2");
+            Assert.True(bandits == null);
+            Assert.InRange(Play.AM.exp, 100, 149);
+            Assert.Null(Play.Find("elevatorSidor"));
+            Assert.Equal(2, Play.QM.mainQuest);
+            GameObject field = Play.Find("fight_field(Clone)");
+            Assert.Equal("Canvas_map", field.transform.parent.name);
+            Assert.True(play.Printed("sound: aPlayerFight plays listFightSound["));
+            play.Do("wait 0.1");
+            EnemyHuman[] enemies = GameObject.FindGameObjectsWithTag("enemy").Select(e => e.GetComponent<EnemyHuman>()).ToArray();
+            Assert.Equal(3, enemies.Length);
+            Assert.All(enemies, e => Assert.Equal(1, e.rank));
+            Assert.All(enemies, e => Assert.Same(field.transform, e.transform.parent));
+            Assert.Same(field.transform, GameObject.FindGameObjectWithTag("cover").transform.parent);
+            play.NoErrors();
+        }
+    }
+
+    [Fact]
+    public void ABeatenSideQuestSquadHandsItsRewardToQuests()
+    {
+        using (Play play = new Play().NewGame())
+        {
+            // Wolf's job: the mercenaries at the village, after the elevator.
+            PlayerPrefs.SetInt("quest_main", 2);
+            TouchMarkerSquad(play, "q_wolf1", 1, "korMerc");
+            play.Do("wait 1.6");
+            Quests qm = Play.QM;
+            Assert.Equal("DialogReward", qm.idDialog);
+            Assert.Equal("Волк", qm.character);
+            Assert.Equal(1500, qm.reward);
+            Assert.Equal(7, qm.idQuest);
+            Assert.Equal(2, qm.mainQuest);
+            Assert.Null(Play.Find("korMerc"));
+            Assert.NotNull(Play.Find("fight_field(Clone)"));
+            play.NoErrors();
+        }
+    }
+}
