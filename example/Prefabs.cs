@@ -367,7 +367,8 @@ class Prefabs
         return Build.Prefab(root);
     }
 
-    // Enemies are aimed at by a tap (ActorShooting(true)); their loot tables go by rank.
+    // Enemies are aimed at by a tap (ActorShooting(true)); their loot tables go by rank and hold
+    // only what Loot rolls (weapons, equipment, artefacts; no suits).
     GameObject Human(int id)
     {
         GameObject root = Build.Obj("human" + id, null, true, "enemy");
@@ -396,8 +397,8 @@ class Prefabs
         Build.Circle(bullet, 5);
         c.prefBullet = Build.Prefab(bullet);
         c.listLoot1 = items.List(new int[0], new[] { 1 }, new[] { 5, 7, 15, 19 }, new int[0]);
-        c.listLoot2 = items.List(new[] { 2 }, new[] { 1, 3 }, new[] { 5, 7, 15, 16, 19 }, new int[0]);
-        c.listLoot3 = items.List(new[] { 2, 3 }, new[] { 3, 4 }, new[] { 7, 9, 16, 17, 2 }, new[] { 1 });
+        c.listLoot2 = items.List(new int[0], new[] { 1, 3 }, new[] { 5, 7, 15, 16, 19 }, new int[0]);
+        c.listLoot3 = items.List(new int[0], new[] { 3, 4 }, new[] { 7, 9, 16, 17, 2 }, new[] { 1 });
         Build.Wire(root, c, "ActorShooting", true);
         return Build.Prefab(root);
     }

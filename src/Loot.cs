@@ -87,7 +87,8 @@ public class Loot : MonoBehaviour
 
     /// <summary>
     /// Adds every item in the box to the bag counts and weight. Example: 20 rounds of weight 0.05
-    /// add 1.0.
+    /// add 1.0. Only kinds the bag already holds are weighed here: a kind it lacks gets a new bag
+    /// entry from the Spawn calls below, and that entry's Start adds its weight.
     /// </summary>
     public void GetAll()
     {
@@ -101,24 +102,23 @@ public class Loot : MonoBehaviour
 
             if (_item.GetComponent<ItemEquip>())
             {
+                if (IM.GetComponent<ItemsManager>().listEquipCount[_item.GetComponent<ItemEquip>().id - 1] > 0)
+                    AM.GetComponent<ActorManager>().invWeight += _item.GetComponent<ItemEquip>().count * _item.GetComponent<ItemEquip>().weight;
                 IM.GetComponent<ItemsManager>().listEquipCount[_item.GetComponent<ItemEquip>().id - 1] += _item.GetComponent<ItemEquip>().count;
-
-                AM.GetComponent<ActorManager>().invWeight += _item.GetComponent<ItemEquip>().count * _item.GetComponent<ItemEquip>().weight;
-
             }
 
             if (_item.GetComponent<ItemWpn>())
             {
+                if (IM.GetComponent<ItemsManager>().listWpnCount[_item.GetComponent<ItemWpn>().id - 1] > 0)
+                    AM.GetComponent<ActorManager>().invWeight += _item.GetComponent<ItemWpn>().count * _item.GetComponent<ItemWpn>().weight;
                 IM.GetComponent<ItemsManager>().listWpnCount[_item.GetComponent<ItemWpn>().id - 1] += _item.GetComponent<ItemWpn>().count;
-
-                AM.GetComponent<ActorManager>().invWeight += _item.GetComponent<ItemWpn>().count * _item.GetComponent<ItemWpn>().weight;
             }
             
             if (_item.GetComponent<ItemArt>())
             {
+                if (IM.GetComponent<ItemsManager>().listArtCount[_item.GetComponent<ItemArt>().id - 1] > 0)
+                    AM.GetComponent<ActorManager>().invWeight += _item.GetComponent<ItemArt>().count * _item.GetComponent<ItemArt>().weight;
                 IM.GetComponent<ItemsManager>().listArtCount[_item.GetComponent<ItemArt>().id - 1] += _item.GetComponent<ItemArt>().count;
-
-                AM.GetComponent<ActorManager>().invWeight += _item.GetComponent<ItemArt>().count * _item.GetComponent<ItemArt>().weight;
             }
 
             // Destroy takes effect at the end of the frame, so childCount and the GetChild indices
