@@ -67,4 +67,38 @@ public class BattleTests
             play.NoErrors();
         }
     }
+
+    // A squad of that faction standing on the actor, on its way to Sidorovich.
+    static GameObject SquadOnActor(int id)
+    {
+        GameObject go = Object.Instantiate(Play.SM.squad);
+        go.transform.SetParent(GameObject.FindGameObjectWithTag("map").transform, false);
+        go.transform.position = Play.Find("actor").transform.position;
+        go.GetComponent<Squad>().id = id;
+        go.GetComponent<Squad>().count = 3;
+        go.GetComponent<Squad>().targetPoint = Play.Find("p.sidor");
+        return go;
+    }
+
+    [Fact]
+    public void NoBattleWithFriendsOrWhileADialogueKeepsFightingOff()
+    {
+        using (Play play = new Play().NewGame())
+        {
+            // Kordon's opening dialogue is open: bandits walk into the actor and nothing starts.
+            GameObject bandits = SquadOnActor(2);
+            play.Do("wait 2");
+            Assert.True(bandits != null);
+            Assert.Null(Play.Find("fight_field(Clone)"));
+
+            // Closed, fighting is on again; stalkers on the actor are friends.
+            Object.Destroy(bandits);
+            play.EndDialog();
+            Assert.True(Play.SM.canFight);
+            SquadOnActor(11);
+            play.Do("wait 2");
+            Assert.Null(Play.Find("fight_field(Clone)"));
+            play.NoErrors();
+        }
+    }
 }

@@ -24,6 +24,9 @@ public class FightTests
         using (Play play = new Play().NewGame().EndDialog())
         {
             Fight(play, 1, 0, 1, 1);
+            Assert.Null(Play.Find("jSprint"));
+
+            // The stick moves the fighter, within the field.
             Transform actor = Play.Find("actor_fight").transform;
             float x = actor.localPosition.x;
             play.Do("stick 1 0", "wait 0.5", "stick 0 0");
@@ -45,12 +48,14 @@ public class FightTests
 
             Assert.True(play.Until(() => enemy.GetComponent<EnemyHuman>().hp < 100, 10));
             Assert.Equal(80, enemy.GetComponent<EnemyHuman>().hp, 3);
+            Assert.Null(Play.Find("btn_exit_fight(Clone)"));
             Assert.True(play.Until(() => enemy == null, 30));
             Assert.NotNull(Play.Find("loot(Clone)"));
 
             play.Do("click btn_exit_fight(Clone)", "wait 0.1");
             Assert.Null(Play.Find("fight_field(Clone)"));
             Assert.True(Play.SM.canFight);
+            Assert.NotNull(Play.Find("jSprint"));
             Assert.Same(Play.Find("actor").transform, Play.Get<CameraScroller>("Main Camera").ObjectLook);
             play.NoErrors();
         }
