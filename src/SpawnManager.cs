@@ -1985,12 +1985,7 @@ public class SpawnManager : MonoBehaviour
         idHuman = 0;
         idMonster = 0;
 		Destroy(GameObject.Find ("btn_exit_fight(Clone)"));
-		// The field is switched off before it goes at the end of the frame, so that actor_fight's
-		// Update in this frame, which runs after the tap, does not take the camera back from the
-		// actor set below.
-		GameObject _field = GameObject.Find ("fight_field(Clone)");
-		_field.SetActive (false);
-		Destroy (_field);
+		Destroy (GameObject.Find ("fight_field(Clone)"));
 		// The sprint control is shown again after the fight; the main UI must exist under its
 		// clone name.
 		GameObject.Find ("main_ui(Clone)").GetComponent<UI> ().jSprint.SetActive(true);

@@ -40,7 +40,7 @@ public class FightTests
 
             GameObject enemy = Play.Find("human1(Clone)");
             int heard = play.Output.Count;
-            play.Do("click human1(Clone)");
+            play.Do("click human1(Clone)", "wait 0.02");
             Assert.True(enemy.transform.Find("aim").gameObject.activeSelf);
             Assert.Same(enemy.transform, Play.Get<CameraScroller>("Main Camera").ObjectLook);
             Assert.Equal(7, Play.IM.magazineCount);
@@ -74,7 +74,7 @@ public class FightTests
             // A shot at an experienced human: the pistol's 0.2 over his armour, 0.01 times 1.5.
             Fight(play, 1, 0, 2, 1);
             EnemyHuman human = Play.Get<EnemyHuman>("human1(Clone)");
-            play.Do("click human1(Clone)");
+            play.Do("click human1(Clone)", "wait 0.02");
             Assert.True(play.Until(() => human.hp < 100, 10));
             Assert.Equal(100 - 0.2f / 0.015f, human.hp, 3);
             play.Do("call human1(Clone) EnemyHuman.ActorShooting false");
