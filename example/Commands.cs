@@ -255,6 +255,8 @@ public static class Commands
     {
         if (value == null || (value is UnityEngine.Object o && o == null))
             return "null";
+        if (value is UnityEngine.Object named)
+            return named.name;
         if (value is string s)
             return s;
         if (value is IFormattable f)
