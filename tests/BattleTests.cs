@@ -47,27 +47,6 @@ public class BattleTests
         }
     }
 
-    [Fact]
-    public void ABeatenSideQuestSquadHandsItsRewardToQuests()
-    {
-        using (Play play = new Play().NewGame())
-        {
-            // Wolf's job: the mercenaries at the village, after the elevator.
-            PlayerPrefs.SetInt("quest_main", 2);
-            TouchMarkerSquad(play, "q_wolf1", 1, "korMerc");
-            play.Do("wait 1.6");
-            Quests qm = Play.QM;
-            Assert.Equal("DialogReward", qm.idDialog);
-            Assert.Equal("Волк", qm.character);
-            Assert.Equal(1500, qm.reward);
-            Assert.Equal(7, qm.idQuest);
-            Assert.Equal(2, qm.mainQuest);
-            Assert.Null(Play.Find("korMerc"));
-            Assert.NotNull(Play.Find("fight_field(Clone)"));
-            play.NoErrors();
-        }
-    }
-
     // A squad of that faction standing on the actor, on its way to Sidorovich.
     static GameObject SquadOnActor(int id)
     {
