@@ -14,7 +14,7 @@ public class ArtefactSearchTests
             Play.SM.listTime[1] = 300;
             Play.SM.SaveTime();
             play.Load("kordon");
-            Play.Find("actor").transform.position = Play.Find("p.anomaly").transform.position;
+            Play.ActorTo("p.anomaly");
 
             play.Do("click p.anomaly", "click btn_art");
             Assert.Equal("Для поиска артефактов необходим детектор!", Play.Text("txt_log"));

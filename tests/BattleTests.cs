@@ -11,7 +11,7 @@ public class BattleTests
         PlayerPrefs.SetInt(key, value);
         play.Load("kordon");
         GameObject squad = Play.Find(marker).transform.Find("squad").gameObject;
-        Play.Find("actor").transform.position = squad.transform.position;
+        Play.ActorTo(squad);
         return squad;
     }
 
@@ -47,25 +47,14 @@ public class BattleTests
         }
     }
 
-    // A squad of that faction standing on the actor, on its way to Sidorovich.
-    static GameObject SquadOnActor(int id)
-    {
-        GameObject go = Object.Instantiate(Play.SM.squad);
-        go.transform.SetParent(GameObject.FindGameObjectWithTag("map").transform, false);
-        go.transform.position = Play.Find("actor").transform.position;
-        go.GetComponent<Squad>().id = id;
-        go.GetComponent<Squad>().count = 3;
-        go.GetComponent<Squad>().targetPoint = Play.Find("p.sidor");
-        return go;
-    }
-
     [Fact]
     public void NoBattleWithFriendsOrWhileADialogueKeepsFightingOff()
     {
         using (Play play = new Play().NewGame())
         {
             // Kordon's opening dialogue is open: bandits walk into the actor and nothing starts.
-            GameObject bandits = SquadOnActor(2);
+            // A squad of that faction standing on the actor, on its way to Sidorovich.
+            GameObject bandits = Play.Squad("actor", "p.sidor", 2, 0, 3).gameObject;
             play.Do("wait 2");
             Assert.True(bandits != null);
             Assert.Null(Play.Find("fight_field(Clone)"));
@@ -74,7 +63,7 @@ public class BattleTests
             Object.Destroy(bandits);
             play.EndDialog();
             Assert.True(Play.SM.canFight);
-            SquadOnActor(11);
+            Play.Squad("actor", "p.sidor", 11, 0, 3);
             play.Do("wait 2");
             Assert.Null(Play.Find("fight_field(Clone)"));
             play.NoErrors();

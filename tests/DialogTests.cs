@@ -3,11 +3,6 @@ using Xunit;
 
 public class DialogTests
 {
-    static void ActorTo(string name)
-    {
-        Play.Find("actor").transform.position = Play.Find(name).transform.position;
-    }
-
     // What every caller of DialogManager does: the window first, then the dialogue id.
     static void Open(string idDialog)
     {
@@ -48,7 +43,7 @@ public class DialogTests
         {
             Play.AM.hp = 50;
             Play.AM.rad = 20;
-            ActorTo("p.novice_village");
+            Play.ActorTo("p.novice_village");
             play.Do("click p.novice_village", "click btn_camp");
             Assert.StartsWith("DialogStory", Play.QM.idDialog);
             Assert.StartsWith("У костра:", Play.Text("txt_dialog"));
@@ -75,7 +70,7 @@ public class DialogTests
             Assert.Equal("Найти сталкера Сидоровича возле старого поезда", Play.Text("txt_log"));
 
             play.Do("click btn_CloseWindow");
-            ActorTo("deadStkSidor");
+            Play.ActorTo("deadStkSidor");
             play.Do("click deadStkSidor");
             Assert.Equal("Сталкер мёртв. Рядом лежит его КПК.", Play.Text("txt_dialog"));
             play.EndDialog();
@@ -91,7 +86,7 @@ public class DialogTests
         {
             PlayerPrefs.SetInt("q_wolf1", 1);
             play.Load("kordon").EndDialog();
-            Play.Find("actor").transform.position = Play.Find("korMerc").transform.Find("squad").position;
+            Play.ActorTo(Play.Find("korMerc").transform.Find("squad").gameObject);
             play.Do("wait 2");
             Assert.NotNull(Play.Find("fight_field(Clone)"));
             // The player's last shots: each enemy at no health dies and the last brings the exit.

@@ -5,11 +5,6 @@ using Xunit;
 /// <summary>Job 12: a map point's window, and the actions it offers when the actor stands on it.</summary>
 public class MapPointsTests
 {
-    static void ActorTo(string point)
-    {
-        Play.Find("actor").transform.position = Play.Find(point).transform.position;
-    }
-
     [Fact]
     public void APointShowsItsWindowAndNearItsActionsWork()
     {
@@ -38,7 +33,7 @@ public class MapPointsTests
             Assert.Null(Play.Find("point_window(Clone)"));
 
             // On the point: camp (it has an owner) and talk (it has a character).
-            ActorTo("p.novice_village");
+            Play.ActorTo("p.novice_village");
             play.Do("click p.novice_village");
             Assert.Equal("Волк", Play.Text("txt_char"));
             Assert.Null(Play.Find("btn_trade"));
@@ -49,12 +44,12 @@ public class MapPointsTests
             play.EndDialog().Do("click btn_ExitBg");
 
             // Trade opens the trader and closes the window; search without a detector says so.
-            ActorTo("p.sidor");
+            Play.ActorTo("p.sidor");
             play.Do("click p.sidor", "click btn_trade", "wait 0.05");
             Assert.NotNull(Play.Find("trader(Clone)"));
             Assert.Null(Play.Find("point_window(Clone)"));
             play.Do("click btn_inv_close");
-            ActorTo("p.anomaly");
+            Play.ActorTo("p.anomaly");
             play.Do("click p.anomaly", "click btn_art", "wait 0.05");
             Assert.Equal("Для поиска артефактов необходим детектор!", Play.Text("txt_log"));
             play.NoErrors();

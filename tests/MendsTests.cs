@@ -5,32 +5,13 @@ using Xunit;
 /// <summary>The slips mended in src/, each through the path that a player takes.</summary>
 public class MendsTests
 {
-    // A squad from the squad prefab, standing where the map's point is (what a spawner makes).
-    static Squad SpawnSquad(string at, int id, int count)
-    {
-        GameObject go = Object.Instantiate(Play.SM.squad);
-        go.transform.SetParent(GameObject.FindGameObjectWithTag("map").transform, false);
-        go.transform.position = Play.Find(at).transform.position;
-        Squad s = go.GetComponent<Squad>();
-        s.id = id;
-        s.rank = 1;
-        s.count = count;
-        s.targetPoint = Play.Find(at);
-        return s;
-    }
-
-    static void ActorTo(GameObject target)
-    {
-        Play.Find("actor").transform.position = target.transform.position;
-    }
-
     [Fact]
     public void TheClosedMarshExitSaysWhyInItsLog()
     {
         using (Play play = new Play().NewGame())
         {
             Play.QM.mainQuest = 8;
-            ActorTo(Play.Find("marsh1"));
+            Play.ActorTo("marsh1");
             play.Do("click marsh1", "wait 0.1");
             Assert.Equal("Нужно узнать больше информации у Сидоровича.", Play.Text("txt_log"));
             Assert.Equal("kordon", SceneManager.GetActiveScene().name);
@@ -92,21 +73,21 @@ public class MendsTests
         {
             // A roaming Duty squad beaten on kordon, a map without p.nii, takes no Duty base.
             Play.AM.actorFaction = 2;
-            Squad duty = SpawnSquad("p.bridge_post", 3, 2);
+            Squad duty = Play.Squad("p.bridge_post", "p.bridge_post", 3, 1, 2);
             duty.targetPoint = Play.Find("p.atp");
             play.Do("wait 0.1");
-            ActorTo(duty.gameObject);
+            Play.ActorTo(duty.gameObject);
             play.Do("wait 2");
             Assert.NotNull(Play.Find("fight_field(Clone)"));
             Assert.Equal(0, Play.AM.dutyBase);
 
             // The bandits holding the depot on svalka: beating them opens the depot's flag.
             play.Load("svalka");
-            Squad bandits = SpawnSquad("p.depo", 2, 2);
+            Squad bandits = Play.Squad("p.depo", "p.depo", 2, 1, 2);
             play.Do("wait 0.5");
             Assert.Equal("Бандиты", Play.Get<PointData>("p.depo").whoControl);
             Assert.Equal(0, PlayerPrefs.GetInt("Depo_a_s"));
-            ActorTo(bandits.gameObject);
+            Play.ActorTo(bandits.gameObject);
             play.Do("wait 2");
             Assert.Equal(1, PlayerPrefs.GetInt("Depo_a_s"));
             play.NoErrors();

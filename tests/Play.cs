@@ -83,6 +83,31 @@ public sealed class Play : IDisposable
         return GameObject.Find(name);
     }
 
+    /// <summary>Puts the actor where the object stands (a walk the test does not need to take).</summary>
+    public static void ActorTo(GameObject target)
+    {
+        Find("actor").transform.position = target.transform.position;
+    }
+
+    public static void ActorTo(string name)
+    {
+        ActorTo(Find(name));
+    }
+
+    /// <summary>A squad from the squad prefab where the object is, heading for a point (what a spawner makes).</summary>
+    public static Squad Squad(string at, string target, int id, int rank, int count)
+    {
+        GameObject go = UnityEngine.Object.Instantiate(SM.squad);
+        go.transform.SetParent(GameObject.FindGameObjectWithTag("map").transform, false);
+        go.transform.position = Find(at).transform.position;
+        Squad s = go.GetComponent<Squad>();
+        s.id = id;
+        s.rank = rank;
+        s.count = count;
+        s.targetPoint = Find(target);
+        return s;
+    }
+
     public static T Get<T>(string name)
     {
         GameObject go = GameObject.Find(name);

@@ -41,7 +41,7 @@ public class RadiationHudTests
         using (Play play = new Play().NewGame().EndDialog())
         {
             Play.AM.radResist = 0.3f;
-            Play.Find("actor").transform.position = Play.Find("radZone").transform.position;
+            Play.ActorTo("radZone");
             play.Do("wait 1");
             Assert.Equal(0.2f, Fill("radZoneBar"), 2);
             Assert.Equal(0f, Play.AM.rad);

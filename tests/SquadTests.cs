@@ -5,20 +5,6 @@ using Xunit;
 /// <summary>Job 21: the squads on the map, and the rules of their fights.</summary>
 public class SquadTests
 {
-    // A squad from the squad prefab where the map's point is, heading for another (what a spawner makes).
-    static Squad Spawn(string at, string target, int id, int rank, int count)
-    {
-        GameObject go = Object.Instantiate(Play.SM.squad);
-        go.transform.SetParent(GameObject.FindGameObjectWithTag("map").transform, false);
-        go.transform.position = Play.Find(at).transform.position;
-        Squad s = go.GetComponent<Squad>();
-        s.id = id;
-        s.rank = rank;
-        s.count = count;
-        s.targetPoint = Play.Find(target);
-        return s;
-    }
-
     static Squad Spawned(int id)
     {
         return EngineHost.SceneObjects().Select(g => g.GetComponent<Squad>()).FirstOrDefault(s => s != null && s.id == id && s.name == "squad(Clone)");
@@ -67,9 +53,9 @@ public class SquadTests
         using (Play play = new Play().NewGame().EndDialog())
         {
             // Equal ranks: the larger squad lives on, less the other's count, and keeps its point.
-            Squad army = Spawn("p.atp", "p.atp", 1, 1, 5);
+            Squad army = Play.Squad("p.atp", "p.atp", 1, 1, 5);
             play.Do("wait 0.1");
-            Squad stalkers = Spawn("p.atp", "p.broken_hutor", 11, 1, 3);
+            Squad stalkers = Play.Squad("p.atp", "p.broken_hutor", 11, 1, 3);
             stalkers.transform.position = army.transform.position + new Vector3(0.19f, 0, 0);
             play.Do("wait 0.04");
             Assert.NotNull(Play.Find("squad_bullet(Clone)"));
@@ -80,18 +66,18 @@ public class SquadTests
             Assert.Equal("Военные", Owner("p.atp"));
 
             // A higher rank loses the other's count over its rank; the beaten holder frees its point.
-            Squad dogs = Spawn("p.broken_hutor", "p.broken_hutor", 103, 1, 4);
+            Squad dogs = Play.Squad("p.broken_hutor", "p.broken_hutor", 103, 1, 4);
             play.Do("wait 0.1");
             Assert.Equal("Слепые псы", Owner("p.broken_hutor"));
-            Squad veterans = Spawn("p.broken_hutor", "p.south_post", 2, 3, 10);
+            Squad veterans = Play.Squad("p.broken_hutor", "p.south_post", 2, 3, 10);
             play.Do("wait 2");
             Assert.True(dogs == null);
             Assert.Equal(9, veterans.count);
             Assert.Equal("", Owner("p.broken_hutor"));
 
             // A higher rank left with nobody falls too.
-            Squad few = Spawn("p.mutant1", "p.mutant1", 5, 2, 1);
-            Squad many = Spawn("p.mutant1", "p.mutant1", 7, 1, 4);
+            Squad few = Play.Squad("p.mutant1", "p.mutant1", 5, 2, 1);
+            Squad many = Play.Squad("p.mutant1", "p.mutant1", 7, 1, 4);
             play.Do("wait 2");
             Assert.True(few == null && many == null);
             play.NoErrors();
