@@ -26,11 +26,6 @@ static class Build
         return go;
     }
 
-    public static T Add<T>(GameObject go) where T : Component
-    {
-        return go.AddComponent<T>();
-    }
-
     public static Text Text(string name, Transform parent, string text = "")
     {
         Text t = Obj(name, parent).AddComponent<Text>();

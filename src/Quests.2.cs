@@ -164,7 +164,6 @@ public partial class Quests : MonoBehaviour
             // Кнопка выхода скрыта до последней реплики, поэтому ищется внутри окна.
             btnExit = dWindow.transform.Find("btn_exit").gameObject;
             AM = GameObject.Find("ACTOR_MANAGER");
-            IM = GameObject.Find("ITEMS_MANAGER");
             SM = GameObject.Find("SPAWN_MANAGER");
             link = true;
         }

@@ -254,7 +254,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -276,11 +276,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
         }
 
         // A name finds a direct child; "a/b" walks down the path.
@@ -350,11 +345,6 @@ namespace UnityEngine
             get { return rotation * Vector3.right; }
         }
 
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             Vector3 inParent = localPos + localRot * Vector3.Scale(localScl, point);
@@ -371,11 +361,6 @@ namespace UnityEngine
         static float Divide(float a, float b)
         {
             return b == 0 ? 0 : a / b;
-        }
-
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
         }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
@@ -412,11 +397,6 @@ namespace UnityEngine
             if (!list.Remove(this))
                 return;
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
-        public int GetSiblingIndex()
-        {
-            return parentTransform != null ? parentTransform.children.IndexOf(this) : EngineHost.Roots.IndexOf(this);
         }
 
         // Moves along the object's own axes; the scale does not stretch the step.

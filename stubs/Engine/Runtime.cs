@@ -12,7 +12,6 @@ namespace UnityEngine
         internal static double now;
 
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime { get { return EngineHost.FixedStep; } }
         public static float time { get { return (float)now; } }
         public static int frameCount { get; internal set; }
     }
@@ -86,11 +85,6 @@ namespace UnityEngine
         {
             JsonElement e;
             return Values.TryGetValue(key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString() : "";
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
         }
 
         public static void DeleteAll()
