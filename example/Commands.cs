@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The typed commands, one a line: each prints what it did or the error. An action (call, click,
-/// set, drag) takes one frame, as a tap is handled inside a frame.
+/// set, drag, press, release) takes one frame, as a tap is handled inside a frame.
 /// </summary>
 public static class Commands
 {
@@ -40,7 +40,15 @@ public static class Commands
                     break;
                 case "drag":
                     Need(args, 2);
-                    Act(() => Drag(Active(args[1])), "dragged " + args[1]);
+                    Act(() => Trigger(Active(args[1]), EventTriggerType.Drag), "dragged " + args[1]);
+                    break;
+                case "press":
+                    Need(args, 2);
+                    Act(() => Trigger(Active(args[1]), EventTriggerType.PointerDown), "pressed " + args[1]);
+                    break;
+                case "release":
+                    Need(args, 2);
+                    Act(() => Trigger(Active(args[1]), EventTriggerType.PointerUp), "released " + args[1]);
                     break;
                 case "stick":
                     Need(args, 3);
@@ -70,7 +78,7 @@ public static class Commands
                     Print("bye");
                     return false;
                 default:
-                    throw new ArgumentException("unknown command '" + args[0] + "' (call, click, set, stick, mouse, drag, wait, show, get, quit)");
+                    throw new Mistake("unknown command '" + args[0] + "' (call, click, set, stick, mouse, drag, press, release, wait, show, get, quit)");
             }
         }
         catch (Exception e)
@@ -85,11 +93,19 @@ public static class Commands
         EngineHost.Print(line);
     }
 
+    // A typed line that the host's own checks refuse: printed as a typing mistake.
+    sealed class Mistake : Exception
+    {
+        public Mistake(string message) : base(message)
+        {
+        }
+    }
+
     // The action is handled inside one frame, as a tap is; an exception in the game's code is
     // reported and the frame goes on, as the engine logs it and goes on.
     static void Act(Action action, string done)
     {
-        ArgumentException wrong = null;
+        Mistake wrong = null;
         EngineHost.Frame(EngineHost.FixedStep, () =>
         {
             try
@@ -97,7 +113,7 @@ public static class Commands
                 action();
                 Print(done);
             }
-            catch (ArgumentException e)
+            catch (Mistake e)
             {
                 wrong = e;
             }
@@ -117,12 +133,15 @@ public static class Commands
     static void Need(List<string> args, int count)
     {
         if (args.Count < count)
-            throw new ArgumentException(args[0] + " needs " + (count - 1) + " argument(s)");
+            throw new Mistake(args[0] + " needs " + (count - 1) + " argument(s)");
     }
 
     static float Number(string s)
     {
-        return float.Parse(s, CultureInfo.InvariantCulture);
+        float value;
+        if (!float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+            throw new Mistake("'" + s + "' is not a number");
+        return value;
     }
 
     static List<string> Split(string line)
@@ -158,7 +177,7 @@ public static class Commands
     {
         GameObject go = GameObject.Find(name);
         if (go == null)
-            throw new ArgumentException("no active object '" + name + "'");
+            throw new Mistake("no active object '" + name + "'");
         return go;
     }
 
@@ -173,14 +192,14 @@ public static class Commands
             if (g.name == name)
                 return g;
         }
-        throw new ArgumentException("no object '" + name + "'");
+        throw new Mistake("no object '" + name + "'");
     }
 
     static T Component<T>(GameObject go) where T : Component
     {
         T c = go.GetComponent<T>();
         if (c == null)
-            throw new ArgumentException(go.name + " has no " + typeof(T).Name);
+            throw new Mistake(go.name + " has no " + typeof(T).Name);
         return c;
     }
 
@@ -193,24 +212,33 @@ public static class Commands
             if (c != null)
                 return c;
         }
-        throw new ArgumentException(go.name + " (or its parents) has no " + type);
+        throw new Mistake(go.name + " (or its parents) has no " + type);
     }
 
     static void Call(List<string> args)
     {
         string[] parts = args[2].Split('.');
         if (parts.Length != 2)
-            throw new ArgumentException("call OBJECT Component.Method [arg]");
+            throw new Mistake("call OBJECT Component.Method [arg]");
         Component target = Named(Active(args[1]), parts[0]);
         MethodInfo m = target.GetType().GetMethod(parts[1], Members);
         if (m == null)
-            throw new ArgumentException(parts[0] + " has no method " + parts[1]);
+            throw new Mistake(parts[0] + " has no method " + parts[1]);
         ParameterInfo[] ps = m.GetParameters();
         if (ps.Length != args.Count - 3)
-            throw new ArgumentException(parts[1] + " takes " + ps.Length + " argument(s)");
+            throw new Mistake(parts[1] + " takes " + ps.Length + " argument(s)");
         object[] values = new object[ps.Length];
         for (int i = 0; i < ps.Length; i++)
-            values[i] = Convert.ChangeType(args[3 + i], ps[i].ParameterType, CultureInfo.InvariantCulture);
+        {
+            try
+            {
+                values[i] = Convert.ChangeType(args[3 + i], ps[i].ParameterType, CultureInfo.InvariantCulture);
+            }
+            catch (FormatException)
+            {
+                throw new Mistake("'" + args[3 + i] + "' is not a " + ps[i].ParameterType.Name);
+            }
+        }
         object result = m.Invoke(target, values);
         if (result is IEnumerator routine)
             ((MonoBehaviour)target).StartCoroutine(routine);
@@ -221,18 +249,19 @@ public static class Commands
         if (go.GetComponent<Slider>() != null)
             go.GetComponent<Slider>().value = Number(value);
         else if (go.GetComponent<Dropdown>() != null)
-            go.GetComponent<Dropdown>().value = int.Parse(value);
+            go.GetComponent<Dropdown>().value = (int)Number(value);
         else if (go.GetComponent<InputField>() != null)
             go.GetComponent<InputField>().text = value;
         else
-            throw new ArgumentException(go.name + " has no Slider, Dropdown or InputField");
+            throw new Mistake(go.name + " has no Slider, Dropdown or InputField");
     }
 
-    static void Drag(GameObject go)
+    // The object's EventTrigger entries of that kind: a drag, or a held control pressed or let go.
+    static void Trigger(GameObject go, EventTriggerType kind)
     {
         foreach (EventTrigger.Entry entry in Component<EventTrigger>(go).triggers.ToArray())
         {
-            if (entry.eventID == EventTriggerType.Drag)
+            if (entry.eventID == kind)
                 entry.callback.Invoke(new BaseEventData());
         }
     }
@@ -241,13 +270,13 @@ public static class Commands
     {
         string[] parts = path.Split('.');
         if (parts.Length != 2)
-            throw new ArgumentException("get OBJECT Component.field");
+            throw new Mistake("get OBJECT Component.field");
         object target = parts[0] == "GameObject" ? go : (object)Named(go, parts[0]);
         Type type = target.GetType();
         FieldInfo f = type.GetField(parts[1], Members);
         PropertyInfo p = f == null ? type.GetProperty(parts[1], Members) : null;
         if (f == null && p == null)
-            throw new ArgumentException(parts[0] + " has no field " + parts[1]);
+            throw new Mistake(parts[0] + " has no field " + parts[1]);
         return Format(f != null ? f.GetValue(target) : p.GetValue(target));
     }
 

@@ -92,8 +92,8 @@ class Items
         for (int i = 0; i < outfits.Length; i++)
         {
             var v = outfitValues[i];
-            GameObject go = Entry("outf" + (i + 1), "outf");
-            ItemOutf item = go.AddComponent<ItemOutf>();
+            ItemOutf item = Entry<ItemOutf>("outf" + (i + 1), "outf", "DropDownOutf");
+            GameObject go = item.gameObject;
             item.id = i + 1;
             item.nameOutf = v.Item1;
             item.desc = "Защитный костюм.";
@@ -111,8 +111,8 @@ class Items
         for (int i = 0; i < weapons.Length; i++)
         {
             var v = weaponValues[i];
-            GameObject go = Entry("wpn" + (i + 1), "wpn");
-            ItemWpn item = go.AddComponent<ItemWpn>();
+            ItemWpn item = Entry<ItemWpn>("wpn" + (i + 1), "wpn", "DropDownOutf");
+            GameObject go = item.gameObject;
             item.id = i + 1;
             item.nameWpn = v.Item1;
             item.desc = "Оружие.";
@@ -133,8 +133,8 @@ class Items
         for (int i = 0; i < equipment.Length; i++)
         {
             var v = equipmentValues[i];
-            GameObject go = Entry("equip" + (i + 1), v.Item2);
-            ItemEquip item = go.AddComponent<ItemEquip>();
+            ItemEquip item = Entry<ItemEquip>("equip" + (i + 1), v.Item2, "DropDownOutf");
+            GameObject go = item.gameObject;
             item.id = i + 1;
             item.nameItem = v.Item1;
             item.desc = "Снаряжение.";
@@ -153,8 +153,8 @@ class Items
         for (int i = 0; i < artefacts.Length; i++)
         {
             var v = artefactValues[i];
-            GameObject go = Entry("art" + (i + 1), "art");
-            ItemArt item = go.AddComponent<ItemArt>();
+            ItemArt item = Entry<ItemArt>("art" + (i + 1), "art", "DropDownItem");
+            GameObject go = item.gameObject;
             item.id = i + 1;
             item.nameArt = v.Item1;
             item.desc = "Артефакт.";
@@ -169,12 +169,16 @@ class Items
         }
     }
 
-    // An entry's menu: option 1 uses (buys, takes), 2 describes, 3 drops or sells.
-    static GameObject Entry(string name, string tag)
+    // An entry's menu: option 1 uses (buys, takes), 2 describes, 3 drops or sells; a choice runs
+    // the item's handler, as wired in the editor.
+    static T Entry<T>(string name, string tag, string handler) where T : Component
     {
         GameObject go = Build.Obj(name, null, true, tag);
-        go.AddComponent<Dropdown>().options = Build.Options("Действие", "Использовать", "Описание", "Выбросить");
-        return go;
+        Dropdown menu = go.AddComponent<Dropdown>();
+        menu.options = Build.Options("Действие", "Использовать", "Описание", "Выбросить");
+        T item = go.AddComponent<T>();
+        menu.onValueChanged.AddPersistentListener(item, handler);
+        return item;
     }
 
     /// <summary>A trader's stock or a loot table, by kind and 1-based id.</summary>

@@ -30,7 +30,7 @@ static class MenuScene
         Transform s = menu.newGameSetting.transform;
         Dropdown complexity = Build.Obj("Choise_complexity", s).AddComponent<Dropdown>();
         complexity.options = Build.Options("Новичок", "Сталкер", "Ветеран");
-        Build.Button("btn_ChoiseComplexity", s, menu, "ChoiseComplexity");
+        complexity.onValueChanged.AddPersistentListener(menu, "ChoiseComplexity");
         for (int i = 0; i < 10; i++)
             Build.Button("btn_IcoChoise_" + i, s, menu, "IcoChoise", i);
         Build.Button("btn_QuickPanel_0", s, menu, "QuickPanel", 0);

@@ -101,6 +101,8 @@ class Prefabs
         c.txt_apt3 = Build.Text("txt_apt3", c.quickPanel.transform);
         c.txt_arad = Build.Text("txt_arad", c.quickPanel.transform);
         c.jSprint = Build.Obj("jSprint", t);
+        Build.Trigger(c.jSprint, EventTriggerType.PointerDown, c, "Stamina", true);
+        Build.Trigger(c.jSprint, EventTriggerType.PointerUp, c, "Stamina", false);
         Build.Image("joystick", t).tag = "joystick";
         c.noise = Build.Image("noise", t).gameObject;
         c.ammo = Build.Text("ammo", t);

@@ -2,7 +2,8 @@
 // makes an ad loaded at once; Show on an interstitial prints that it was shown; Show on a loaded
 // rewarded ad raises OnUserEarnedReward once with the reward of the ad-unit setting below.
 //
-// Ad-unit setting: every rewarded ad unit pays AdUnitSettings.Reward - 500 of type "RU".
+// Ad-unit setting: every rewarded ad unit pays AdUnitSettings.RewardAmount of type
+// AdUnitSettings.RewardType - 500 of type "RU".
 using System;
 
 namespace GoogleMobileAds.Common

@@ -43,7 +43,7 @@ public class BoundsAndClampsTests
             Assert.Equal(100f, am.stamina);
 
             am.hungry = 150;
-            play.Do("stick 0 1", "call main_ui(Clone) UI.Stamina true");
+            play.Do("stick 0 1", "press jSprint");
             Assert.Equal(100f, am.hungry);
             Assert.True(am.sprint);
             am.stamina = 0;

@@ -9,7 +9,7 @@ public class DescriptionTests
         using (Play play = new Play().NewGame().EndDialog())
         {
             Play.IM.listWpnCount[2] = 2;
-            play.Do("click btn_BtnInv", "wait 0.05", "set wpn3(Clone) 2", "call wpn3(Clone) ItemWpn.DropDownOutf", "wait 0.05");
+            play.Do("click btn_BtnInv", "wait 0.05", "set wpn3(Clone) 2", "wait 0.05");
             Assert.Equal("inv(Clone)", Play.Find("desc_wpn(Clone)").transform.parent.name);
             Assert.Equal("АКС-74У", Play.Text("wpn_name"));
             Assert.Equal("Оружие.", Play.Text("wpn_desc"));
@@ -22,7 +22,7 @@ public class DescriptionTests
             Assert.Null(Play.Find("desc_wpn(Clone)"));
 
             // Ammo cannot be used: its first choice is the description.
-            play.Do("set equip5(Clone) 1", "call equip5(Clone) ItemEquip.DropDownOutf", "wait 0.05");
+            play.Do("set equip5(Clone) 1", "wait 0.05");
             Assert.Equal("Патроны 9x18", Play.Text("equip_name"));
             play.NoErrors();
         }

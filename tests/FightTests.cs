@@ -23,6 +23,9 @@ public class FightTests
     {
         using (Play play = new Play().NewGame().EndDialog())
         {
+            // Saved after Сидорович's first task and continued: no dialogue has run since the load.
+            play.Do("click p.sidor", "click btn_char").EndDialog().Do("click btn_BtnPDA", "click btn_SaveGame",
+                "click btn_OpenToMenu", "click btn_InToMenu", "wait 0.1", "click btn_OpenContGame", "click btn_ContinueGame", "wait 0.1");
             Fight(play, 1, 0, 1, 1);
             Assert.Null(Play.Find("jSprint"));
 
@@ -53,6 +56,7 @@ public class FightTests
             Assert.NotNull(Play.Find("loot(Clone)"));
 
             play.Do("click btn_exit_fight(Clone)", "wait 0.1");
+            Assert.True(play.Printed("sound: aPlayerFight plays listFightSound[9]"));
             Assert.Null(Play.Find("fight_field(Clone)"));
             Assert.True(Play.SM.canFight);
             Assert.NotNull(Play.Find("jSprint"));
@@ -66,7 +70,7 @@ public class FightTests
     {
         using (Play play = new Play())
         {
-            play.Do("click btn_OpenNewGame", "click btn_NewGame", "set Choise_complexity 2", "click btn_ChoiseComplexity",
+            play.Do("click btn_OpenNewGame", "click btn_NewGame", "set Choise_complexity 2",
                 "click btn_StartGame", "wait 0.1");
             play.EndDialog();
             ActorManager am = Play.AM;

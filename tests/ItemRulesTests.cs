@@ -9,9 +9,9 @@ public class ItemRulesTests
             + am.stashArt1Weight + am.stashArt2Weight + am.stashArt3Weight + am.stashArt4Weight;
     }
 
-    static Play Use(Play play, string entry, string method = "ItemOutf.DropDownOutf")
+    static Play Use(Play play, string entry)
     {
-        return play.Do("set " + entry + " 1", "call " + entry + " " + method, "wait 0.05");
+        return play.Do("set " + entry + " 1", "wait 0.05");
     }
 
     [Fact]
@@ -46,13 +46,13 @@ public class ItemRulesTests
         {
             play.Do("click p.sidor", "click btn_trade", "wait 0.05");
             // Three rounds at 2 RU: 6 / 5 = 1, though the window shows no price for one round (2 / 5 = 0).
-            play.Do("set equip5(Clone) 2", "call equip5(Clone) ItemEquip.DropDownOutf", "set items_count_slider 3",
+            play.Do("set equip5(Clone) 2", "set items_count_slider 3",
                 "click btn_sell_drop", "wait 0.05");
             Assert.Equal(1001, Play.AM.money);
             Assert.Equal(37, Play.IM.listEquipCount[4]);
 
             Play.AM.money = 600;
-            Use(play, "_wpn2(Clone)", "ItemWpn.DropDownOutf").Do("click btn_sell_drop", "wait 0.05");
+            Use(play, "_wpn2(Clone)").Do("click btn_sell_drop", "wait 0.05");
             Assert.Equal(0, Play.AM.money);
             Assert.Equal(1, Play.IM.listWpnCount[1]);
             play.NoErrors();
@@ -97,7 +97,7 @@ public class ItemRulesTests
             im.listArtCount[2] = 5;
             play.Do("click btn_BtnInv", "wait 0.05");
             for (int i = 0; i < 5; i++)
-                Use(play, "art3(Clone)", "ItemArt.DropDownItem");
+                Use(play, "art3(Clone)");
             // Four slots: the fifth stays in the bag and adds nothing.
             Assert.Equal(new[] { 3, 3, 3, 3 }, new[] { im.idArt1, im.idArt2, im.idArt3, im.idArt4 });
             Assert.Equal(1, im.listArtCount[2]);
@@ -108,7 +108,7 @@ public class ItemRulesTests
             play.Do("click cell_art2", "wait 0.05");
             Assert.Equal(0, im.idArt2);
             Assert.Equal(0.75f, am.invMaxWeight, 4);
-            Use(play, "art3(Clone)", "ItemArt.DropDownItem");
+            Use(play, "art3(Clone)");
             Assert.Equal(3, im.idArt2);
 
             // Taking off the suit takes the artefacts off first.

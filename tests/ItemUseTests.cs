@@ -19,7 +19,7 @@ public class ItemUseTests
             play.Do("click btn_BtnInv", "wait 0.05");
 
             // The suit replaces the jacket, which goes back to the bag.
-            play.Do("set outf2(Clone) 1", "call outf2(Clone) ItemOutf.DropDownOutf", "wait 0.05");
+            play.Do("set outf2(Clone) 1", "wait 0.05");
             Assert.Equal(2, im.idOutf);
             Assert.Equal(0.25f, am.armor);
             Assert.Equal(0.7f, am.invMaxWeight);
@@ -28,7 +28,7 @@ public class ItemUseTests
             Assert.NotNull(Play.Find("outf1(Clone)"));
 
             // The rifle: its stats, ammo and magazine; the pistol back in the bag.
-            play.Do("set wpn3(Clone) 1", "call wpn3(Clone) ItemWpn.DropDownOutf", "wait 0.05");
+            play.Do("set wpn3(Clone) 1", "wait 0.05");
             Assert.Equal(3, im.idWpn);
             Assert.Equal(0.3f, am.damage);
             Assert.Equal(0.4f, am.dispersion);
@@ -39,15 +39,15 @@ public class ItemUseTests
 
             // A medkit is eaten; the detector and the artefact take their slots.
             float weight = am.invWeight;
-            play.Do("set equip15(Clone) 1", "call equip15(Clone) ItemEquip.DropDownOutf");
+            play.Do("set equip15(Clone) 1");
             Assert.Equal(90, am.hp);
             Assert.Equal(weight - 0.005f, am.invWeight, 4);
             Assert.Equal(1, im.listEquipCount[14]);
             Assert.Equal("1", Play.Get<ItemEquip>("equip15(Clone)").countTxt.text);
-            play.Do("set equip1(Clone) 1", "call equip1(Clone) ItemEquip.DropDownOutf");
+            play.Do("set equip1(Clone) 1");
             Assert.Equal(1, im.idDetec);
             Assert.Equal(0.01f, am.stashDetecWeigth);
-            play.Do("set art1(Clone) 1", "call art1(Clone) ItemArt.DropDownItem", "wait 0.05");
+            play.Do("set art1(Clone) 1", "wait 0.05");
             Assert.Equal(1, im.idArt1);
             Assert.Equal(0.003f, am.radBuff);
             Assert.Equal("listArtSprite[0]", Play.Get<Image>("cell_art1").sprite.name);

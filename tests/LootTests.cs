@@ -45,7 +45,7 @@ public class LootTests
             ItemsManager im = Play.IM;
             ActorManager am = Play.AM;
             float weight = am.invWeight;
-            play.Do("set _equip15(Clone) 1", "call _equip15(Clone) ItemEquip.DropDownOutf");
+            play.Do("set _equip15(Clone) 1");
             Assert.Equal("Взять <color=#C3AF41>(Аптечка)</color>", Play.Text("txt_sell_drop"));
             play.Do("click btn_sell_drop", "wait 0.1");
             Assert.Equal(3, im.listEquipCount[14]);

@@ -65,13 +65,13 @@ public class MenuTests
             Assert.Equal(4f, PlayerPrefs.GetFloat("Cam_sens"));
             Assert.NotNull(Play.Find("newGameSetting"));
 
-            play.Do("set Choise_complexity 2", "click btn_ChoiseComplexity", "click btn_IcoChoise_3",
+            play.Do("set Choise_complexity 2", "click btn_IcoChoise_3",
                 "click btn_QuickPanel_1", "set inputFieldName Меченый");
             Assert.Equal(15, PlayerPrefs.GetInt("strafe_max"));
             Assert.Equal(1.5f, PlayerPrefs.GetFloat("factorDamage"));
 
-            // The loading image shows in the step that asks for kordon; the scene follows at its end.
-            Play.Get<MainMenu>("MAIN_MENU").StartGame();
+            // The loading image shows in the frame that asks for kordon; the scene follows in the next.
+            play.Do("click btn_StartGame");
             Assert.Equal("Загрузка: <color=#C3AF41>Кордон</color>", Play.Text("txt_load"));
             Assert.Equal("listLocImg[0]", Play.Get<Image>("img_location").sprite.name);
             EngineHost.Frame(EngineHost.FixedStep);
@@ -102,8 +102,7 @@ public class MenuTests
             play.Load("bar");
             Assert.Equal(5, PlayerPrefs.GetInt("id_lvl"));
 
-            play.Restart();
-            Play.Get<MainMenu>("MAIN_MENU").ContinueGame();
+            play.Restart().Do("click btn_OpenContGame", "click btn_ContinueGame");
             Assert.Equal("Загрузка: <color=#C3AF41>Бар</color>", Play.Text("txt_load"));
             Assert.Equal("listLocImg[4]", Play.Get<Image>("img_location").sprite.name);
             EngineHost.Frame(EngineHost.FixedStep);

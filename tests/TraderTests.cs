@@ -26,7 +26,7 @@ public class TraderTests
 
             // Buying takes the price and adds the item and its weight once.
             float weight = Play.AM.invWeight;
-            play.Do("set _wpn2(Clone) 1", "call _wpn2(Clone) ItemWpn.DropDownOutf", "wait 0.05");
+            play.Do("set _wpn2(Clone) 1", "wait 0.05");
             Assert.Equal("<color=#C3AF41>600</color> RU", Play.Text("txt_price"));
             play.Do("click btn_sell_drop", "wait 0.05");
             Assert.Equal(400, Play.AM.money);
@@ -37,14 +37,14 @@ public class TraderTests
             Assert.Equal(weight + 0.03f, Play.AM.invWeight, 4);
 
             // Too little money: refused, nothing bought.
-            play.Do("set _outf2(Clone) 1", "call _outf2(Clone) ItemOutf.DropDownOutf", "click btn_sell_drop", "wait 0.05");
+            play.Do("set _outf2(Clone) 1", "click btn_sell_drop", "wait 0.05");
             Assert.Equal("Недостаточно денег", Play.Text("txt_log"));
             Assert.Equal(400, Play.AM.money);
             Assert.Equal(0, Play.IM.listOutfCount[1]);
             play.Do("click btn_CloseWindow");
 
             // Selling from the bag pays a fifth of the price: two loaves at 50 give 20.
-            play.Do("set equip19(Clone) 3", "call equip19(Clone) ItemEquip.DropDownOutf", "set items_count_slider 2",
+            play.Do("set equip19(Clone) 3", "set items_count_slider 2",
                 "click btn_sell_drop", "wait 0.05");
             Assert.Equal(420, Play.AM.money);
             Assert.Equal(0, Play.IM.listEquipCount[18]);

@@ -35,23 +35,23 @@ public class WalkingTests
         using (Play play = new Play().NewGame().EndDialog())
         {
             ActorMove move = Play.Get<ActorMove>("actor");
-            play.Do("stick 0 1", "call main_ui(Clone) UI.Stamina true", "wait 1");
+            play.Do("stick 0 1", "press jSprint", "wait 1");
             Assert.True(Play.AM.sprint);
             Assert.Equal(0.16f, move.speed);
             Assert.True(Play.AM.stamina < 99);
             Assert.True(play.Printed("sound: sPlayerSprint plays listSoundActor[12]"));
 
-            play.Do("call main_ui(Clone) UI.Stamina false", "wait 0.1");
+            play.Do("release jSprint", "wait 0.1");
             Assert.False(Play.AM.sprint);
             Assert.Equal(0.11f, move.speed);
 
             // Letting go of the stick ends the sprint too.
-            play.Do("call main_ui(Clone) UI.Stamina true", "stick 0 0", "wait 0.1");
+            play.Do("press jSprint", "stick 0 0", "wait 0.1");
             Assert.False(Play.AM.sprint);
 
             // A hungry actor cannot sprint and walks slowly.
             Play.AM.hungry = 10;
-            play.Do("stick 0 1", "call main_ui(Clone) UI.Stamina true", "wait 0.1");
+            play.Do("stick 0 1", "press jSprint", "wait 0.1");
             Assert.False(Play.AM.sprint);
             Assert.Equal(0.04f, move.speed);
             play.NoErrors();

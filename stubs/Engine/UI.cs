@@ -189,12 +189,26 @@ namespace UnityEngine.UI
     public class Dropdown : MonoBehaviour
     {
         public List<OptionData> options = new List<OptionData>();
+        public DropdownEvent onValueChanged = new DropdownEvent();
         int selected;
 
+        // A value that changes is announced with the new index.
         public int value
         {
             get { return selected; }
-            set { selected = Math.Max(0, Math.Min(value, options.Count - 1)); }
+            set
+            {
+                int v = Math.Max(0, Math.Min(value, options.Count - 1));
+                if (v == selected)
+                    return;
+                selected = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+
+        [Serializable]
+        public class DropdownEvent : UnityEvent<int>
+        {
         }
 
         [Serializable]
@@ -235,7 +249,7 @@ namespace UnityEngine.SceneManagement
             return new Scene { name = EngineHost.ActiveSceneName, buildIndex = EngineHost.ActiveSceneIndex };
         }
 
-        // Takes effect at the end of the current step.
+        // Takes effect at the start of the next frame.
         public static void LoadScene(string sceneName)
         {
             int index = EngineHost.SceneIndex(sceneName);
