@@ -200,24 +200,27 @@ public partial class Quests : MonoBehaviour
     void DialogResult()
     {
         int stage;
+        // Новый этап или взятое задание включает свои цели на карте сразу, без её перезагрузки.
+        bool changed = false;
         if(dialogStage.TryGetValue(idDialog, out stage) && mainQuest == stage)
         {
             mainQuest = stage + 1;
+            changed = true;
         }
-        // Предложения побочных заданий: задание со значением 1 включает свою цель в Start.
-        if(idDialog == "DialogWolf1") { q_wolf1 = 1; }
-        if(idDialog == "DialogWolf2") { q_wolf2 = 1; }
-        if(idDialog == "DialogWolf3") { q_wolf3 = 1; }
-        if(idDialog == "DialogLebedev1") { q_sky2 = 1; }
-        if(idDialog == "DialogNapr1") { q_napr2 = 1; }
-        if(idDialog == "DialogBar3") { q_bar2 = 1; }
-        if(idDialog == "DialogDuty1") { q_duty1 = 1; }
-        if(idDialog == "DialogDuty2") { q_duty2 = 1; }
-        if(idDialog == "DialogSahar1") { q_sahar1 = 1; }
-        if(idDialog == "DialogSahar2") { q_sahar2 = 1; }
-        if(idDialog == "DialogLes2") { q_les2 = 1; }
-        if(idDialog == "DialogFree1") { q_free1 = 1; }
-        if(idDialog == "DialogFree2") { q_free2 = 1; }
+        // Предложения побочных заданий: задание со значением 1 включает свою цель в QuestObjects.
+        if(idDialog == "DialogWolf1") { q_wolf1 = 1; changed = true; }
+        if(idDialog == "DialogWolf2") { q_wolf2 = 1; changed = true; }
+        if(idDialog == "DialogWolf3") { q_wolf3 = 1; changed = true; }
+        if(idDialog == "DialogLebedev1") { q_sky2 = 1; changed = true; }
+        if(idDialog == "DialogNapr1") { q_napr2 = 1; changed = true; }
+        if(idDialog == "DialogBar3") { q_bar2 = 1; changed = true; }
+        if(idDialog == "DialogDuty1") { q_duty1 = 1; changed = true; }
+        if(idDialog == "DialogDuty2") { q_duty2 = 1; changed = true; }
+        if(idDialog == "DialogSahar1") { q_sahar1 = 1; changed = true; }
+        if(idDialog == "DialogSahar2") { q_sahar2 = 1; changed = true; }
+        if(idDialog == "DialogLes2") { q_les2 = 1; changed = true; }
+        if(idDialog == "DialogFree1") { q_free1 = 1; changed = true; }
+        if(idDialog == "DialogFree2") { q_free2 = 1; changed = true; }
         // Вступление в группировку у её лидера.
         if(idDialog == "DialogKrilov")
         {
@@ -248,7 +251,18 @@ public partial class Quests : MonoBehaviour
             if(idQuest == 15) { q_sahar2 = 2; }
             if(idQuest == 16) { q_les1 = 2; }
             if(idQuest == 17) { q_les2 = 2; }
+            // Помочь Волку - значит выполнить его первое поручение: этап 5 переходит на 6.
+            if(idQuest == 7 && mainQuest == 5)
+            {
+                mainQuest = 6;
+                changed = true;
+            }
             reward = 0;
+        }
+        // На этапе 0 блок Кордона открывает стартовый диалог, поэтому цели там не обновляются.
+        if(changed && mainQuest != 0)
+        {
+            QuestObjects();
         }
     }
 }

@@ -125,7 +125,16 @@ public partial class Quests : MonoBehaviour
         q_sahar2 =  PlayerPrefs.GetInt("q_sahar2");
         q_les1 =  PlayerPrefs.GetInt("q_les1");
         q_les2 =  PlayerPrefs.GetInt("q_les2");
+        QuestObjects();
+    }
 
+    /// <summary>
+    /// Switches on the quest objects of the active scene for the main stage and the side quests,
+    /// and opens a stage's arrival dialogue. Start calls it, and DialogResult again once a
+    /// dialogue moves the stage or takes a side quest.
+    /// </summary>
+    void QuestObjects()
+    {
         // Only the block whose name matches the active scene runs; the scene names must match the
         // build's scene names exactly, or nothing on that map is switched on.
         if(SceneManager.GetActiveScene().name == "kordon")

@@ -25,6 +25,7 @@ public class DialogTests
             play.Do("click btn_continue");
             Assert.StartsWith("Сидорович: На элеваторе", Play.Text("txt_dialog"));
             Assert.Equal(1, Play.QM.mainQuest);
+            Assert.NotNull(Play.Find("elevatorSidor"));
             play.Do("click btn_exit", "click btn_BtnPDA", "click btn_OpenQuestPage");
             Assert.Equal("Зачистить элеватор", Play.Text("quest_main"));
             Assert.True(Play.SM.canFight);
@@ -80,12 +81,15 @@ public class DialogTests
     }
 
     [Fact]
-    public void BeatingASideQuestSquadPaysItsRewardThroughTheRewardDialogue()
+    public void WolfsFirstErrandPaysItsRewardAndMovesStageFiveOn()
     {
         using (Play play = new Play().NewGame().EndDialog())
         {
-            PlayerPrefs.SetInt("q_wolf1", 1);
-            play.Load("kordon").EndDialog();
+            PlayerPrefs.SetInt("quest_main", 5);
+            play.Load("kordon");
+            // Wolf's errand puts its squad on the map at once.
+            Play.ActorTo("p.novice_village");
+            play.Do("click p.novice_village", "click btn_char").EndDialog();
             Play.ActorTo(Play.Find("korMerc").transform.Find("squad").gameObject);
             play.Do("wait 2");
             Assert.NotNull(Play.Find("fight_field(Clone)"));
@@ -102,6 +106,10 @@ public class DialogTests
             Assert.Equal(money + 1500, Play.AM.money);
             Assert.Equal(2, Play.QM.q_wolf1);
             Assert.Equal(0, Play.QM.reward);
+            Assert.Equal(6, Play.QM.mainQuest);
+            Play.ActorTo("p.sidor");
+            play.Do("click p.sidor", "click btn_char");
+            Assert.StartsWith("Сидорович: План есть.", Play.Text("txt_dialog"));
             play.NoErrors();
         }
     }
