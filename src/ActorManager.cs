@@ -98,7 +98,7 @@ public class ActorManager : MonoBehaviour
         // layout makes ReadSingle or ReadInt32 throw partway, leaving earlier fields loaded.
         if (File.Exists(filePath))
         {
-            FileStream file = File.Open(filePath, FileMode.Open);
+            using FileStream file = File.Open(filePath, FileMode.Open);
             BinaryReader br = new BinaryReader(file);
             armor = br.ReadSingle();
             radResist = br.ReadSingle();

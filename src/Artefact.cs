@@ -104,10 +104,11 @@ public class Artefact : MonoBehaviour
             ArtStrafe();
         }
 
-        // Collection happens only once: the object is destroyed in the same step the gauge reaches
-        // 1.
+        // Collection happens only once: the object is destroyed at the end of the frame, and the
+        // script is disabled at once so that the frame's further fixed steps skip it.
         if (artFill.gameObject.GetComponent<Image>().fillAmount >= 1f)
         {
+            enabled = false;
             AM.GetComponent<ActorManager>().CloseAll();
             AM.GetComponent<ActorManager>().artsCount++;
             IM.GetComponent<ItemsManager>().listArtCount[id] += 1;

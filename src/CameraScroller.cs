@@ -48,23 +48,22 @@ public class CameraScroller : MonoBehaviour
             transform.position = Vector3.LerpUnclamped(transform.position, PositionFollow, Speedfollow * Time.deltaTime);
         }
 
-        // The final clamp also catches the drag path and any lerp overshoot. Assigning a Vector2
-        // sets z to 0.
+        // The final clamp also catches the drag path and any lerp overshoot, and keeps z.
         if (transform.position.x < MinX)
         {
-            transform.position = new Vector2(MinX, transform.position.y);
+            transform.position = new Vector3(MinX, transform.position.y, transform.position.z);
         }
         if (transform.position.y < MinY)
         {
-            transform.position = new Vector2(transform.position.x, MinY);
+            transform.position = new Vector3(transform.position.x, MinY, transform.position.z);
         }
         if (transform.position.x > MaxX)
         {
-            transform.position = new Vector2(MaxX, transform.position.y);
+            transform.position = new Vector3(MaxX, transform.position.y, transform.position.z);
         }
         if (transform.position.y > MaxY)
         {
-            transform.position = new Vector2(transform.position.x, MaxY);
+            transform.position = new Vector3(transform.position.x, MaxY, transform.position.z);
         }
     }
 

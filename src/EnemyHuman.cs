@@ -290,8 +290,11 @@ public class EnemyHuman : MonoBehaviour
 
     public void EnemyDeath()
     {
-        if (hp <= 0)
+        // The object goes only at the end of the frame, so a second bullet in the same frame
+        // still hits; the script is disabled at the first death so that it dies once.
+        if (hp <= 0 && enabled)
         {
+            enabled = false;
             SM.GetComponent<SpawnManager>().EnemyDeathVoice();
 
             AM.GetComponent<ActorManager>().humanCount++;

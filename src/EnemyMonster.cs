@@ -167,10 +167,11 @@ public class EnemyMonster : MonoBehaviour
 
     public void EnemyDeath()
     {
-        if (hp <= 0)
+        if (hp <= 0 && enabled)
         {
-            // The kill is counted and countEnemy is decremented only once, because the object is
-            // destroyed in the same call.
+            // The kill is counted and countEnemy is decremented only once: the object goes only at
+            // the end of the frame, so the script is disabled here against a second bullet.
+            enabled = false;
             AM.GetComponent<ActorManager>().monsterCount++;
             SM.GetComponent<SpawnManager>().countEnemy--;
             SM.GetComponent<SpawnManager>().EnemyDeathVoice();

@@ -97,7 +97,7 @@ public class ItemsManager : MonoBehaviour
             // Values are read back in the exact order SaveItems writes them. Adding, removing or
             // reordering a field in one method but not the other shifts every later read and
             // breaks the casts.
-            FileStream file = File.Open(filePath, FileMode.Open);
+            using FileStream file = File.Open(filePath, FileMode.Open);
 
             idAmmo = (int)bf.Deserialize(file);
             magazineCount = (int)bf.Deserialize(file);

@@ -333,11 +333,16 @@ public class MainMenu : MonoBehaviour
 
     public void ContinueGame()
     {
+        // With no game started, or after a new-game reset, id_lvl is unset and reads 0: there is
+        // nothing to continue.
+        if (PlayerPrefs.GetInt("id_lvl") == 0)
+        {
+            return;
+        }
         imgLoad.SetActive(true);
         int id = PlayerPrefs.GetInt("id_lvl");
         // id_lvl is 1-based and doubles as the scene build index, so id 1 maps to listLocImg[0]
-        // and build index 1; if the key was never written, GetInt returns 0 and id - 1 is -1, out
-        // of range.
+        // and build index 1.
         GameObject.Find("img_location").GetComponent<Image>().sprite = listLocImg[id - 1];
         GameObject.Find("txt_load").GetComponent<Text>().text = "Загрузка: <color=#C3AF41>" + listLocName[id - 1] + "</color>";
         SceneManager.LoadScene(id);

@@ -66,8 +66,8 @@ public class SoundManager : MonoBehaviour
     public void CharacterMeet(int idChar)
     {
         // The roll is 1 to 11 because the upper bound is excluded. The blocks below map it to a
-        // per-character clip index, and those indices can themselves fall into a later block's
-        // range.
+        // per-character clip index; only the first matching block runs, since those indices can
+        // themselves fall into a later block's range.
         int toSource=Random.Range(1, 12);
 
         if (toSource >= 1 && toSource <= 3)
@@ -81,7 +81,7 @@ public class SoundManager : MonoBehaviour
             if (idChar==7) toSource = 35;
             if (idChar==8) toSource = 41;
         }
-        if (toSource >= 4 && toSource <= 6)
+        else if (toSource >= 4 && toSource <= 6)
         {
             if (idChar==1) toSource = 4;
             if (idChar==2) toSource = 9;
@@ -92,7 +92,7 @@ public class SoundManager : MonoBehaviour
             if (idChar==7) toSource = 36;
             if (idChar==8) toSource = 42;
         }
-        if (toSource >= 7 && toSource <= 9)
+        else if (toSource >= 7 && toSource <= 9)
         {
             if (idChar==1) toSource = 5;
             if (idChar==2) toSource = 10;
@@ -103,7 +103,7 @@ public class SoundManager : MonoBehaviour
             if (idChar==7) toSource = 37;
             if (idChar==8) toSource = 43;
         }
-        if (toSource >= 10 && toSource <= 12)
+        else if (toSource >= 10 && toSource <= 12)
         {
             if (idChar==1) toSource = 4;
             if (idChar==2) toSource = 11;
@@ -137,7 +137,7 @@ public class SoundManager : MonoBehaviour
             if (idChar==7) toSource = 32;
             if (idChar==8) toSource = 38;
         }
-        if (toSource >= 4 && toSource <= 6)
+        else if (toSource >= 4 && toSource <= 6)
         {
             if (idChar==1) toSource = 1;
             if (idChar==2) toSource = 7;
@@ -148,7 +148,7 @@ public class SoundManager : MonoBehaviour
             if (idChar==7) toSource = 33;
             if (idChar==8) toSource = 39;
         }
-        if (toSource >= 7 && toSource <= 9)
+        else if (toSource >= 7 && toSource <= 9)
         {
             if (idChar==1) toSource = 2;
             if (idChar==2) toSource = 6;
@@ -159,7 +159,7 @@ public class SoundManager : MonoBehaviour
             if (idChar==7) toSource = 34;
             if (idChar==8) toSource = 40;
         }
-        if (toSource >= 10 && toSource <= 12)
+        else if (toSource >= 10 && toSource <= 12)
         {
             if (idChar==1) toSource = 1;
             if (idChar==2) toSource = 7;

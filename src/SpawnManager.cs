@@ -308,7 +308,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().id = 1;
 						_squad.GetComponent<Squad> ().rank = 1;
 						_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (3, 6);
-						int _targetPoint = UnityEngine.Random.Range (0, 2);
+						int _targetPoint = UnityEngine.Random.Range (0, 3);
 						if (_targetPoint == 0) {
 							_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.bridge_post");
 						}
@@ -341,7 +341,7 @@ public class SpawnManager : MonoBehaviour
 			_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			// The target is picked uniformly from all points, including ones held by any faction.
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,3);
+			int _id = UnityEngine.Random.Range(0,4);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 102;
 			}
@@ -381,7 +381,7 @@ public class SpawnManager : MonoBehaviour
 			// Targets are chosen only while the base has an owner, same rule as the other faction
 			// spawners.
 			if (GameObject.Find ("p.cs_base").GetComponent<PointData> ().whoControl != "") {
-				int _targetPoint = UnityEngine.Random.Range(0,2);
+				int _targetPoint = UnityEngine.Random.Range(0,3);
 				if(_targetPoint == 0)
 				{
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.nasos_station");
@@ -420,7 +420,7 @@ public class SpawnManager : MonoBehaviour
 					_squad.GetComponent<Squad> ().id = 7;
 					_squad.GetComponent<Squad> ().rank = 1;
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (4, 6);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.north_hutor");
 					}
@@ -447,7 +447,7 @@ public class SpawnManager : MonoBehaviour
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
 			// The spawn spot is chosen from the named mutant lair points, which must all exist in
 			// the scene or GameObject.Find returns null and the position read throws.
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -458,7 +458,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant3").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,3);
+			int _id = UnityEngine.Random.Range(0,4);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 102;
 			}
@@ -496,7 +496,7 @@ public class SpawnManager : MonoBehaviour
 			_squad.GetComponent<Squad> ().id = 11;
 			_squad.GetComponent<Squad> ().rank = 1;
 			_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (4, 6);
-			int _targetPoint = UnityEngine.Random.Range(0,2);
+			int _targetPoint = UnityEngine.Random.Range(0,3);
 			if (GameObject.Find ("p.baraholka").GetComponent<PointData> ().whoControl != "") {
 				if (_targetPoint == 0) {
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.camp_zadvorki");
@@ -546,7 +546,7 @@ public class SpawnManager : MonoBehaviour
 				} else {
 					_squad.GetComponent<Squad> ().rank = 1;
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (4, 6);
-					int _targetPoint = UnityEngine.Random.Range(0,2);
+					int _targetPoint = UnityEngine.Random.Range(0,3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.u_tropi");
 					}
@@ -571,7 +571,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -582,7 +582,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant3").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 102;
 			}
@@ -635,7 +635,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().rank = 3;
 					}
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (4, 7);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.anomaly");
 					}
@@ -736,7 +736,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -747,7 +747,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant3").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 102;
 			}
@@ -797,7 +797,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().rank = 3;
 					}
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (4, 7);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.ferma");
 					}
@@ -858,7 +858,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -869,7 +869,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant3").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 102;
 			}
@@ -923,7 +923,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().rank = 3;
 					}
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (4, 7);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.tonel_jarki");
 					}
@@ -961,7 +961,7 @@ public class SpawnManager : MonoBehaviour
 					_squad.GetComponent<Squad> ().rank = 3;
 				}
 				_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (4, 7);
-				int _targetPoint = UnityEngine.Random.Range (0, 2);
+				int _targetPoint = UnityEngine.Random.Range (0, 3);
 				if (_targetPoint == 0) {
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.n_post");
 				}
@@ -985,7 +985,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -996,7 +996,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant3").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 102;
 			}
@@ -1064,7 +1064,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().rank = 3;
 					}
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 8);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.stoyanka_after");
 					}
@@ -1107,7 +1107,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -1118,7 +1118,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant3").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 108;
 			}
@@ -1152,7 +1152,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -1163,7 +1163,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 101;
 			}
@@ -1218,7 +1218,7 @@ public class SpawnManager : MonoBehaviour
 					_squad.GetComponent<Squad> ().rank = 3;
 				}
 				_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 8);
-				int _targetPoint = UnityEngine.Random.Range (0, 2);
+				int _targetPoint = UnityEngine.Random.Range (0, 3);
 				if (_targetPoint == 0) {
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.camp_caper");
 				}
@@ -1253,7 +1253,7 @@ public class SpawnManager : MonoBehaviour
 					_squad.GetComponent<Squad> ().rank = 3;
 				}
 				_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 8);
-				int _targetPoint = UnityEngine.Random.Range (0, 2);
+				int _targetPoint = UnityEngine.Random.Range (0, 3);
 				if (_targetPoint == 0) {
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.kazarmi");
 				}
@@ -1301,7 +1301,7 @@ public class SpawnManager : MonoBehaviour
 					_squad.GetComponent<Squad> ().rank = 3;
 				}
 				_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 8);
-				int _targetPoint = UnityEngine.Random.Range (0, 2);
+				int _targetPoint = UnityEngine.Random.Range (0, 3);
 				if (_targetPoint == 0) {
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.home_razvilka");
 				}
@@ -1341,7 +1341,7 @@ public class SpawnManager : MonoBehaviour
 					_squad.GetComponent<Squad> ().rank = 3;
 				}
 				_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 9);
-				int _targetPoint = UnityEngine.Random.Range (0, 2);
+				int _targetPoint = UnityEngine.Random.Range (0, 3);
 				if (_targetPoint == 0) {
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.boloto");
 				}
@@ -1378,7 +1378,7 @@ public class SpawnManager : MonoBehaviour
 					_squad.GetComponent<Squad> ().rank = 3;
 				}
 				_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 9);
-				int _targetPoint = UnityEngine.Random.Range (0, 2);
+				int _targetPoint = UnityEngine.Random.Range (0, 3);
 				if (_targetPoint == 0) {
 					_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.dalniy_hutor");
 				}
@@ -1402,7 +1402,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -1413,7 +1413,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 101;
 			}
@@ -1479,7 +1479,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().rank = 3;
 					}
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 9);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.dalniy_post");
 					}
@@ -1504,7 +1504,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -1515,7 +1515,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 101;
 			}
@@ -1577,7 +1577,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().rank = 3;
 					}
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 9);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.avangard");
 					}
@@ -1618,7 +1618,7 @@ public class SpawnManager : MonoBehaviour
 						_squad.GetComponent<Squad> ().rank = 3;
 					}
 					_squad.GetComponent<Squad> ().count = UnityEngine.Random.Range (5, 9);
-					int _targetPoint = UnityEngine.Random.Range (0, 2);
+					int _targetPoint = UnityEngine.Random.Range (0, 3);
 					if (_targetPoint == 0) {
 						_squad.GetComponent<Squad> ().targetPoint = GameObject.Find ("p.knigi");
 					}
@@ -1643,7 +1643,7 @@ public class SpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(UnityEngine.Random.Range(35,80));
 			GameObject _squad = Instantiate(squad);
 			_squad.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
-			int _pos = UnityEngine.Random.Range (0, 2);
+			int _pos = UnityEngine.Random.Range (0, 3);
 			if (_pos == 0) {
 				_squad.transform.position = GameObject.Find ("p.mutant1").transform.position;
 			}
@@ -1654,7 +1654,7 @@ public class SpawnManager : MonoBehaviour
 				_squad.transform.position = GameObject.Find ("p.mutant3").transform.position;
 			}
 			_squad.GetComponent<Squad> ().targetPoint = points[UnityEngine.Random.Range(0,points.Length)];
-			int _id = UnityEngine.Random.Range(0,4);
+			int _id = UnityEngine.Random.Range(0,5);
 			if (_id == 0) {
 				_squad.GetComponent<Squad> ().id = 101;
 			}
@@ -1726,9 +1726,9 @@ public class SpawnManager : MonoBehaviour
 		_radCamp.transform.SetParent (_dW.transform, false);
 		AM.GetComponent<ActorManager> ().hpCamp = _hpCamp;
 		AM.GetComponent<ActorManager> ().radCamp = _radCamp;
-		// Integer Random.Range gives 1 to 35; each value n and n + 18 maps to the same story, so
-		// most stories are twice as likely as a single value.
-		int _dId = UnityEngine.Random.Range (1, 36);
+		// Integer Random.Range gives 1 to 36; each value n and n + 18 maps to the same story, so
+		// every story is twice as likely as a single value.
+		int _dId = UnityEngine.Random.Range (1, 37);
 		if (_dId == 1 || _dId == 19) {
 			QM.GetComponent<Quests>().idDialog = "DialogStory1";
 		}

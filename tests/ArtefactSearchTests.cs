@@ -48,9 +48,10 @@ public class ArtefactSearchTests
                 EngineHost.SetAxis("Horizontal", (art.transform.position.x - actor.position.x) / far);
                 EngineHost.SetAxis("Vertical", (art.transform.position.y - actor.position.y) / far);
                 return false;
-            }, 60));
+            }, 60, 0.04f));
             play.Do("stick 0 0");
-            // It jumped away when the actor came close (it wanders 0.008 a step), and the gauge filled.
+            // It jumped away when the actor came close (it wanders 0.008 a step), and the gauge filled;
+            // at two fixed steps a frame it is still collected once.
             Assert.True(jump > 0.1f);
             Assert.True(fill > 0.9f);
             Assert.Equal(1, im.listArtCount[id]);

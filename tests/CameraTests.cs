@@ -20,6 +20,9 @@ public class CameraTests
             // Past kordon's box the target stops at its corner; a two-finger drag is no drag.
             play.Do("mouse 5 20", "drag map");
             Assert.Equal(new Vector3(1.2f, 5.4f, -10f), cam.PositionFollow);
+            // A slow frame overshoots the corner; the clamp brings the camera back, still at z -10.
+            EngineHost.Frame(0.5f);
+            Assert.Equal(new Vector3(1.2f, 5.4f, -10f), cam.transform.position);
             EngineHost.SetTouchCount(2);
             play.Do("mouse -1 -1", "drag map");
             Assert.Equal(new Vector3(1.2f, 5.4f, -10f), cam.PositionFollow);

@@ -52,8 +52,18 @@ public class FightTests
             Assert.True(play.Until(() => enemy.GetComponent<EnemyHuman>().hp < 100, 10));
             Assert.Equal(80, enemy.GetComponent<EnemyHuman>().hp, 3);
             Assert.Null(Play.Find("btn_exit_fight(Clone)"));
+            // Two bullets reaching him in the same step, as after a slow frame: he dies once.
+            enemy.GetComponent<EnemyHuman>().hp = 0.1f;
+            for (int i = 0; i < 2; i++)
+            {
+                GameObject bullet = Object.Instantiate(Play.Get<ActorFight>("actor_fight").bullet);
+                bullet.transform.SetParent(Play.Find("fight_field(Clone)").transform, false);
+                bullet.transform.position = enemy.transform.position;
+            }
             Assert.True(play.Until(() => enemy == null, 30));
             Assert.NotNull(Play.Find("loot(Clone)"));
+            Assert.Equal(1, Play.AM.humanCount);
+            Assert.Equal(0, Play.SM.countEnemy);
 
             play.Do("click btn_exit_fight(Clone)", "wait 0.1");
             Assert.True(play.Printed("sound: aPlayerFight plays listFightSound[9]"));

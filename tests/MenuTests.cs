@@ -97,9 +97,14 @@ public class MenuTests
     [Fact]
     public void ContinueLoadsTheSavedLevelWithItsNameAndPicture()
     {
-        using (Play play = new Play().NewGame())
+        using (Play play = new Play())
         {
-            play.Load("bar");
+            // Before any game is started there is nothing to continue: the menu stays.
+            play.Do("click btn_OpenContGame", "click btn_ContinueGame", "wait 0.1");
+            Assert.Null(Play.Find("imgLoad"));
+            Assert.Equal("menu", EngineHost.ActiveSceneName);
+
+            play.NewGame().Load("bar");
             Assert.Equal(5, PlayerPrefs.GetInt("id_lvl"));
 
             play.Restart().Do("click btn_OpenContGame", "click btn_ContinueGame");

@@ -42,13 +42,13 @@ public sealed class Play : IDisposable
     }
 
     /// <summary>Lets game time pass a frame at a time until done holds; false if it did not within the time.</summary>
-    public bool Until(Func<bool> done, float seconds)
+    public bool Until(Func<bool> done, float seconds, float frame = EngineHost.FixedStep)
     {
-        for (float t = 0; t < seconds; t += EngineHost.FixedStep)
+        for (float t = 0; t < seconds; t += frame)
         {
             if (done())
                 return true;
-            EngineHost.Frame(EngineHost.FixedStep);
+            EngineHost.Frame(frame);
         }
         return done();
     }

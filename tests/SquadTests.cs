@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,22 @@ public class SquadTests
             play.Do("wait 1");
             Assert.Equal(1, patrol.numWP);
             Assert.True(Vector2.Distance(patrol.transform.position, village.transform.position) > 0.05f);
+            play.NoErrors();
+        }
+    }
+
+    [Fact]
+    public void KordonsMutantSpawnerSendsEachOfItsFourKinds()
+    {
+        using (Play play = new Play().NewGame().EndDialog())
+        {
+            HashSet<int> kinds = new HashSet<int>();
+            for (int second = 0; second < 900 && kinds.Count < 4; second++)
+            {
+                play.Do("wait 1");
+                kinds.UnionWith(EngineHost.SceneObjects().Select(g => g.GetComponent<Squad>()).Where(s => s != null && s.id > 100).Select(s => s.id));
+            }
+            Assert.Equal(new[] { 102, 103, 107, 109 }, kinds.OrderBy(k => k));
             play.NoErrors();
         }
     }
