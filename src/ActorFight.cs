@@ -166,7 +166,7 @@ public class ActorFight : MonoBehaviour
     }
     public void SpawnBullet()
     {
-        GameObject iB = Instantiate(bullet) as GameObject;
+        GameObject iB = Instantiate(bullet);
         // Parenting happens before the world position and rotation are set, so those values are
         // the ones that stay.
         iB.transform.SetParent(GameObject.Find("fight_field(Clone)").transform, false);
@@ -192,7 +192,7 @@ public class ActorFight : MonoBehaviour
             rndIdMuzzle = 2;
         }
 
-        GameObject spw = Instantiate(SM.GetComponent<SpawnManager>().listMuzzle[rndIdMuzzle]) as GameObject;
+        GameObject spw = Instantiate(SM.GetComponent<SpawnManager>().listMuzzle[rndIdMuzzle]);
         spw.transform.SetParent(GameObject.Find("fight_field(Clone)").transform, false);
         spw.transform.position = bullPoint.transform.position;
         spw.transform.rotation = bullPoint.transform.rotation;

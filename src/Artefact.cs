@@ -106,7 +106,7 @@ public class Artefact : MonoBehaviour
 
         // Collection happens only once: the object is destroyed at the end of the frame, and the
         // script is disabled at once so that the frame's further fixed steps skip it.
-        if (artFill.gameObject.GetComponent<Image>().fillAmount >= 1f)
+        if (artFill.GetComponent<Image>().fillAmount >= 1f)
         {
             enabled = false;
             AM.GetComponent<ActorManager>().CloseAll();

@@ -132,7 +132,7 @@ public class EnemyMonster : MonoBehaviour
 
         transform.localPosition = new Vector2(transform.localPosition.x + Random.Range(strafeMin, strafeMax), transform.localPosition.y + Random.Range(strafeMin, strafeMax));
 
-        hpSlider.gameObject.GetComponent<Image>().fillAmount = hp / 100;
+        hpSlider.GetComponent<Image>().fillAmount = hp / 100;
 
         SpawnBlood();
 

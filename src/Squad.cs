@@ -262,7 +262,7 @@ public class Squad : MonoBehaviour
         for (int i = 0; i < 7; i++)
         {
             GameObject bullet = Instantiate (SM.GetComponent<SpawnManager>().squadBullet);
-            bullet.GetComponent<BulletSquad>().targetSquad = targetSquad.gameObject;
+            bullet.GetComponent<BulletSquad>().targetSquad = targetSquad;
             // The false argument keeps the local transform on parenting. The world position is
             // then set to this squad's position on the next line.
             bullet.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);

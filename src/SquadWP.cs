@@ -163,7 +163,7 @@ public class SquadWP : MonoBehaviour
         for (int i = 0; i < 7; i++)
         {
             GameObject bullet = Instantiate (SM.GetComponent<SpawnManager>().squadBullet);
-            bullet.GetComponent<BulletSquad>().targetSquad = targetSquad.gameObject;
+            bullet.GetComponent<BulletSquad>().targetSquad = targetSquad;
             bullet.transform.SetParent (GameObject.FindGameObjectWithTag ("map").transform, false);
             bullet.transform.position = transform.position;
             yield return new WaitForSeconds (0.2f);
