@@ -62,8 +62,7 @@ public class AdsCoZ : MonoBehaviour
             "HandleRewardBasedVideoRewarded event received for "
                         + amount.ToString() + " " + type);
         // The cast truncates toward zero, so an amount of 2.9 adds 2 to money.
-        int amount2 = (int)(args.Amount);
-        GameObject.Find("ACTOR_MANAGER").GetComponent<ActorManager>().money += amount2;
+        GameObject.Find("ACTOR_MANAGER").GetComponent<ActorManager>().money += (int)amount;
         GameObject.Find("txt_log_pda").GetComponent<Text>().text = "ПОЛУЧЕНО 500 RU";
 
         //тут выдача награды

@@ -1793,8 +1793,7 @@ public class SpawnManager : MonoBehaviour
 	//INTERACTION
 	public void SellDropWindow()
     {
-        GameObject temp = GameObject.Find("Canvas_ui");
-        Instantiate(sellDropWindow).transform.SetParent(temp.transform, false);
+        Instantiate(sellDropWindow).transform.SetParent(GameObject.Find("Canvas_ui").transform, false);
     }
 
     /// <summary>
