@@ -19,14 +19,14 @@ public class QuestInfo : MonoBehaviour
             // A child named squad suppresses the dialogue, and clicking nearby then does nothing.
             if (!this.transform.Find("squad"))
             {
-                var gm = GameObject.Find("QUEST_MANAGER");
+                var questManager = GameObject.Find("QUEST_MANAGER");
                 // The dialogue window is created before the quest fields are set and DialogManager
                 // is called, so DialogManager can find the window's elements.
-                Instantiate(gm.GetComponent<Quests>().dialogWindow);
-                gm.GetComponent<Quests>().character = this.character;
-                gm.GetComponent<Quests>().reward = this.reward;
-                gm.GetComponent<Quests>().idDialog = this.idDialog;
-                gm.GetComponent<Quests>().DialogManager();
+                Instantiate(questManager.GetComponent<Quests>().dialogWindow);
+                questManager.GetComponent<Quests>().character = this.character;
+                questManager.GetComponent<Quests>().reward = this.reward;
+                questManager.GetComponent<Quests>().idDialog = this.idDialog;
+                questManager.GetComponent<Quests>().DialogManager();
             }
         }
         else

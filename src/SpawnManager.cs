@@ -10,7 +10,7 @@ public class SpawnManager : MonoBehaviour
 {
 	GameObject AM;
 	GameObject IM;
-	GameObject SM;
+	GameObject SOM;
 	GameObject QM;
 	Transform Canv;
 	public GameObject anomalyPoint;
@@ -73,7 +73,7 @@ public class SpawnManager : MonoBehaviour
     {
 		AM = GameObject.Find ("ACTOR_MANAGER");
 		IM = GameObject.Find ("ITEMS_MANAGER");
-		SM = GameObject.Find ("SOUND_MANAGER");
+		SOM = GameObject.Find ("SOUND_MANAGER");
 		QM = GameObject.Find ("QUEST_MANAGER");
 		Canv = GameObject.Find ("Canvas_ui").transform;
 
@@ -1280,8 +1280,8 @@ public class SpawnManager : MonoBehaviour
 		// collider turned off, so none can be clicked or collided with during that stage.
 		if (QM.GetComponent<Quests> ().mainQuest >= 46 && QM.GetComponent<Quests> ().mainQuest <= 48) {
 			GameObject[] squads = GameObject.FindGameObjectsWithTag ("squad");
-			foreach (GameObject _ in squads) {
-				_.GetComponent<Collider2D> ().enabled = false;
+			foreach (GameObject _squad in squads) {
+				_squad.GetComponent<Collider2D> ().enabled = false;
 			}
 		}
 		GameObject[] points = GameObject.FindGameObjectsWithTag("point");
@@ -1891,19 +1891,19 @@ public class SpawnManager : MonoBehaviour
             {
                 Instantiate(fightField).transform.SetParent(GameObject.Find("Canvas_map").transform, false);
 				// One artifact by default; detector id 4 adds a second one a quarter of the time.
-				int fC = 1;
+				int artCount = 1;
 				if (IM.GetComponent<ItemsManager> ().idDetec == 4) {
 					if (UnityEngine.Random.value < 0.25f) {
-						fC = 2;
+						artCount = 2;
 					}
 				}
-				for (int i = 0; i < fC; i++) {
-					GameObject f = Instantiate (artFind);
+				for (int i = 0; i < artCount; i++) {
+					GameObject art = Instantiate (artFind);
 					// Extra artifacts get a random id from 0 to 10; the first is always replaced
 					// by idArtFind, which the caller sets before this runs.
-					f.GetComponent<Artefact> ().id = UnityEngine.Random.Range (0, 11);
+					art.GetComponent<Artefact> ().id = UnityEngine.Random.Range (0, 11);
 					if (i == 0) {
-						f.GetComponent<Artefact> ().id = idArtFind;
+						art.GetComponent<Artefact> ().id = idArtFind;
 					}
 				}               
                 // Fighting is blocked while the search field is open; EndFight clears it again
@@ -1934,7 +1934,7 @@ public class SpawnManager : MonoBehaviour
 		// not draw over the field.
 		Destroy(GameObject.Find ("art_halo"));
 		AM.GetComponent<ActorManager> ().CloseAll ();
-		SM.GetComponent<SoundManager> ().MusicFight ();
+		SOM.GetComponent<SoundManager> ().MusicFight ();
 		// Voice is chosen from idHuman and idMonster, so it plays with the values set for this
 		// fight.
 		EnemyAttackVoice ();
@@ -1978,7 +1978,7 @@ public class SpawnManager : MonoBehaviour
             QM.GetComponent<Quests>().DialogManager();
         }
 		AM.GetComponent<ActorManager> ().CloseAll ();
-		SM.GetComponent<SoundManager> ().EndFight ();
+		SOM.GetComponent<SoundManager> ().EndFight ();
         canFight = true;
         // Clearing both ids stops the voice methods from playing lines for the finished fight.
         idHuman = 0;
