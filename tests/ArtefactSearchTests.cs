@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 25: searching an anomaly for artefacts.</summary>
+/// <summary>Searching an anomaly for artefacts.</summary>
 public class ArtefactSearchTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 22: a hostile squad that touches the actor starts a battle.</summary>
+/// <summary>A hostile squad that touches the actor starts a battle.</summary>
 public class BattleTests
 {
     // A map's quest marker switched on by the saved quest state, with the actor on its squad.
@@ -66,6 +66,34 @@ public class BattleTests
             Play.Squad("actor", "p.sidor", 11, 0, 3);
             play.Do("wait 2");
             Assert.Null(Play.Find("fight_field(Clone)"));
+            play.NoErrors();
+        }
+    }
+
+    [Fact]
+    public void OnlyASquadHoldingABaseTakesIt()
+    {
+        using (Play play = new Play().NewGame().EndDialog())
+        {
+            // A roaming Duty squad beaten on kordon, a map without p.nii, takes no Duty base.
+            Play.AM.actorFaction = 2;
+            Squad duty = Play.Squad("p.bridge_post", "p.bridge_post", 3, 1, 2);
+            duty.targetPoint = Play.Find("p.atp");
+            play.Do("wait 0.1");
+            Play.ActorTo(duty.gameObject);
+            play.Do("wait 2");
+            Assert.NotNull(Play.Find("fight_field(Clone)"));
+            Assert.Equal(0, Play.AM.dutyBase);
+
+            // The bandits holding the depot on svalka: beating them opens the depot's flag.
+            play.Load("svalka");
+            Squad bandits = Play.Squad("p.depo", "p.depo", 2, 1, 2);
+            play.Do("wait 0.5");
+            Assert.Equal("Бандиты", Play.Get<PointData>("p.depo").whoControl);
+            Assert.Equal(0, PlayerPrefs.GetInt("Depo_a_s"));
+            Play.ActorTo(bandits.gameObject);
+            play.Do("wait 2");
+            Assert.Equal(1, PlayerPrefs.GetInt("Depo_a_s"));
             play.NoErrors();
         }
     }

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 20: an entry's description window.</summary>
+/// <summary>An entry's description window.</summary>
 public class DescriptionTests
 {
     [Fact]

@@ -147,4 +147,22 @@ public class DialogTests
             play.NoErrors();
         }
     }
+
+    [Fact]
+    public void DutyMembersGetTheMainQuestDialogueAndSideQuestsOtherwise()
+    {
+        using (Play play = new Play().NewGame())
+        {
+            play.Load("agroprom");
+            Play.AM.actorFaction = 1;
+            Quests qm = Play.QM;
+            qm.mainQuest = 29;
+            qm.CharacterDialog("Долг");
+            Assert.Equal("DialogMain27", qm.idDialog);
+            play.EndDialog();
+            qm.CharacterDialog("Долг");
+            Assert.Equal("DialogDuty1", qm.idDialog);
+            play.NoErrors();
+        }
+    }
 }

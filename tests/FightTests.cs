@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 23: fighting on the fight field, and the rules of damage, magazine and reload.</summary>
+/// <summary>Fighting on the fight field, and the rules of damage, magazine and reload.</summary>
 public class FightTests
 {
     // What a battle with a squad of that kind opens (SpawnFight, after the squad's voice).
@@ -147,6 +147,23 @@ public class FightTests
             play.Do("click human1(Clone)", "wait 0.1");
             Assert.True(play.Printed("sound: sPlayerWpn plays listSoundWpn[35]"));
             Assert.True(im.canReload);
+            play.NoErrors();
+        }
+    }
+
+    [Fact]
+    public void AnEmptyFightCanBeLeft()
+    {
+        using (Play play = new Play().NewGame())
+        {
+            SpawnManager sm = Play.SM;
+            sm.canFight = false;
+            sm.idHuman = 1;
+            sm.countEnemy = 0;
+            sm.SpawnFight();
+            play.Do("wait 0.1", "click btn_exit_fight(Clone)");
+            Assert.True(sm.canFight);
+            Assert.Null(Play.Find("fight_field(Clone)"));
             play.NoErrors();
         }
     }

@@ -1,7 +1,7 @@
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 17: the inventory window opened and closed from the HUD.</summary>
+/// <summary>The inventory window opened and closed from the HUD.</summary>
 public class InventoryTests
 {
     static string Sprite(string name)

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The item rules the bag jobs rest on: weights, prices, the quest lock and the slots.</summary>
+/// <summary>The item rules the bag rests on: weights, prices, the quest lock and the slots.</summary>
 public class ItemRulesTests
 {
     static float Carried(ActorManager am)

@@ -1,7 +1,7 @@
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 18: «use» on a bag entry, and the stash cells that take the items off again.</summary>
+/// <summary>«Use» on a bag entry, and the stash cells that take the items off again.</summary>
 public class ItemUseTests
 {
     [Fact]
@@ -66,6 +66,18 @@ public class ItemUseTests
             Assert.Equal(1, im.listArtCount[0]);
             Assert.Equal("noneTexture", Play.Get<Image>("cell_art1").sprite.name);
             Assert.Equal(0f, am.stashOutfWeight + am.stashWpnWeight + am.stashDetecWeigth + am.stashArt1Weight);
+            play.NoErrors();
+        }
+    }
+
+    [Fact]
+    public void TappingAnEmptyArtefactCellOnlyPlaysItsSound()
+    {
+        using (Play play = new Play().NewGame())
+        {
+            play.Do("click btn_BtnInv", "click cell_art1");
+            Assert.True(play.Printed("sound: sPlayerInv plays listSoundInv[5]"));
+            Assert.Equal(0, Play.IM.idArt1);
             play.NoErrors();
         }
     }

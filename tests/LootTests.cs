@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 24: a dead enemy's loot box.</summary>
+/// <summary>A dead enemy's loot box.</summary>
 public class LootTests
 {
     [Fact]

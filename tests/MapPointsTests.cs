@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 12: a map point's window, and the actions it offers when the actor stands on it.</summary>
+/// <summary>A map point's window, and the actions it offers when the actor stands on it.</summary>
 public class MapPointsTests
 {
     [Fact]

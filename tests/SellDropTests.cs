@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 19: the count window that drops (or sells, or takes) part of a stack.</summary>
+/// <summary>The count window that drops (or sells, or takes) part of a stack.</summary>
 public class SellDropTests
 {
     [Fact]

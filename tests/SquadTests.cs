@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21: the squads on the map, and the rules of their fights.</summary>
+/// <summary>The squads on the map, and the rules of their fights.</summary>
 public class SquadTests
 {
     static Squad Spawned(int id)

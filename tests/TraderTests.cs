@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 16: the trader of kordon - meeting, buying, selling and leaving.</summary>
+/// <summary>The trader of kordon - meeting, buying, selling and leaving.</summary>
 public class TraderTests
 {
     static int Count(string entry)

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -116,6 +117,20 @@ public class TransitTests
             Tap("stancia", 0);
             EngineHost.Step(0.1f);
             Assert.Equal("stancia", EngineHost.ActiveSceneName);
+            play.NoErrors();
+        }
+    }
+
+    [Fact]
+    public void TheClosedMarshExitSaysWhyInItsLog()
+    {
+        using (Play play = new Play().NewGame())
+        {
+            Play.QM.mainQuest = 8;
+            Play.ActorTo("marsh1");
+            play.Do("click marsh1", "wait 0.1");
+            Assert.Equal("Нужно узнать больше информации у Сидоровича.", Play.Text("txt_log"));
+            Assert.Equal("kordon", SceneManager.GetActiveScene().name);
             play.NoErrors();
         }
     }
